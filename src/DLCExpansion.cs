@@ -1,0 +1,8 @@
+using UnityEngine;
+public class DLCExpansion
+{
+    public DLCExpansion(AssetBundle myBundle)
+    {
+
+    }
+}

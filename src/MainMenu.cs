@@ -1,0 +1,95 @@
+using Common;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class MainMenu : MonoBehaviour
+{
+    public float sceneCompletion = 0;
+
+    public GameObject eventSystem;
+    public GameObject continueButton;
+    GameSave mySave;
+
+    public GameObject loadingScreen;
+    public Image loadingBar;
+
+    GameDifficulty chosenDiff = GameDifficulty.medium;
+
+    private void Awake()
+    {
+        loadingScreen.gameObject.SetActive(false);
+
+        // mySave is never assigned here, so the continue button is always hidden at start.
+        if (mySave == null)
+        {
+            continueButton.gameObject.SetActive(false);
+        }
+    }
+
+    public void StartNewGame(int difficulty)
+    {
+        AudioManager.Instance.BasicClick();
+        // The int comes from a UI event and is cast straight to the enum; values outside it are
+        // not checked.
+        GameDifficulty difficultyLevel = (GameDifficulty)difficulty;
+        chosenDiff = difficultyLevel;
+        loadingScreen.gameObject.SetActive(true);
+        StartCoroutine("NewGame");
+    }
+
+    public void StartContinueGame()
+    {
+        AudioManager.Instance.BasicClick();
+        loadingScreen.gameObject.SetActive(true);
+        StartCoroutine("ContinueGame");
+    }
+
+    public void DeleteSave()
+    {
+        LoadSaveUtility.DeleteSave();
+    }
+
+    IEnumerator NewGame()
+    {
+
+        yield return new WaitForFixedUpdate();
+
+        SceneManager.LoadScene(1);
+    }
+
+    IEnumerator ContinueGame()
+    {
+        // The menu's event system is removed before the game scene loads additively so two event
+        // systems do not run at once.
+        Destroy(eventSystem);
+
+        AsyncOperation loadGame = new AsyncOperation();
+        loadGame = SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+
+        while (!loadGame.isDone)
+        {
+            yield return new WaitForEndOfFrame();
+
+            sceneCompletion = loadGame.progress;
+        }
+
+        // Set after isDone, when activation has already happened.
+        loadGame.allowSceneActivation = true;
+
+        // Scene 0 is unloaded only after scene 1 is fully loaded, so a scene is always present.
+        loadGame = SceneManager.UnloadSceneAsync(0);
+    }
+
+    public void QuitGame()
+    {
+        Application.Quit();
+    }
+
+    public void PlayButtonClickAudio()
+    {
+        AudioManager.Instance.BasicClick();
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PermaFriend : MerchantPerk {
+    /// <summary>
+    /// A contract that sets no modifiers here. Whatever it does is handled outside Activate.
+    /// </summary>
+    public PermaFriend(string[] myData) : base(myData) 
+    {
+        isContract = true;
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Empty type with no members.
+/// </summary>
+public class TraitCalculator {
+
+	public TraitCalculator () {
+		
+	}
+}

@@ -1,0 +1,7 @@
+public class TutorialPartyProcessor : PartyProcessor
+{
+    public TutorialPartyProcessor(TutorialAdventure inputAdventure)
+    {
+        myAdventure = inputAdventure;
+    }
+}
