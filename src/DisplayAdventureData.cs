@@ -24,7 +24,7 @@ public class DisplayAdventureData : MonoBehaviour
     /// Auto-sizing is switched on before each text is set so long values shrink to fit rather than
     /// overflow.
     /// </summary>
-    public void Init(Common.AdventureData myData)
+    public void Init(AdventureData myData)
     {
         moraleFromPref.enableAutoSizing = true;
         moraleFromPref.text = "Morale gained from Likes/Dislikes: " + myData.getMoraleFromPref.ToString();

@@ -60,7 +60,7 @@ public class ImagePoolHolder
     //gets the random selife image
     public int getSelfieID(string requestingRace, Gender requestingGender)
     {
-        if (requestingGender == Gender.Male)
+        if (requestingGender == Gender.male)
         {
             for (int i = 0; i < myMaleImages.Count; i++)
             {
@@ -90,7 +90,7 @@ public class ImagePoolHolder
     /// </summary>
     public Sprite getSelfieById(CharacterRace requestingRace, int myId , Gender requestingGender)
     {
-        if (requestingGender == Gender.Male)
+        if (requestingGender == Gender.male)
         {
             for (int i = 0; i < myMaleImages.Count; i++)
             {

@@ -16,13 +16,15 @@ public class MainMenu : MonoBehaviour
     public GameObject loadingScreen;
     public Image loadingBar;
 
-    GameDifficulty chosenDiff = GameDifficulty.medium;
+    static GameDifficulty chosenDiff = GameDifficulty.medium;
+    public static GameDifficulty getChosenDifficulty { get { return chosenDiff; } }
 
     private void Awake()
     {
         loadingScreen.gameObject.SetActive(false);
 
-        // mySave is never assigned here, so the continue button is always hidden at start.
+        // Continue is shown only when a saved game was loaded.
+        mySave = LoadSaveUtility.Load();
         if (mySave == null)
         {
             continueButton.gameObject.SetActive(false);

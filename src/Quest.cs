@@ -44,7 +44,7 @@ public class Quest
     /// </summary>
     public Quest(PathNode incNode, QuestManager qm, int tier)
     {
-        if (incNode.myType == NodeType.Filler)
+        if (incNode.myType == NodeType.PathFillerQuest)
         {
             myLocation = qm.getQuestData.getLocationByID(rollFromList(incNode.getLoctions).myID);
             _location = myLocation.getRandomLocationDescription;

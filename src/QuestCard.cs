@@ -28,7 +28,7 @@ public class QuestCard : MonoBehaviour
     {
         try
         {
-            if (myQuest.getQuestType == NodeType.SideQuest)
+            if (myQuest.getQuestType == NodeType.PathFillerQuest)
             {
                 // Side quests use their own location image; path quests use the image for the
                 // current story node.

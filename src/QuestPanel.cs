@@ -65,7 +65,7 @@ public class QuestPanel : UIPanel
     public void DisplayQuest(Quest theQuest)
     {
         myQuestCard.DisplayQuest(theQuest);
-        if (theQuest.getQuestType == NodeType.SideQuest)
+        if (theQuest.getQuestType == NodeType.PathFillerQuest)
         {
             swipePanel.gameObject.SetActive(true);
             storyQuestSwipe.gameObject.SetActive(false);

@@ -53,7 +53,7 @@ public class QuestPool
     {
 		List<Quest> myOutput = new List<Quest>();
 		// Filler nodes yield deckSize quests, other nodes always exactly one.
-		if (incNode.myType == NodeType.Filler)
+		if (incNode.myType == NodeType.PathFillerQuest)
         {
 			for (int i = 0; i < deckSize; i++)
 			{

@@ -80,8 +80,8 @@ public class SpinnerPanel : MonoBehaviour
     {
 
         finalRollButton.gameObject.SetActive(false);
-        Common.AdventureData myData = myMan.getData;
-        Campaign myQuest = myData.curQuest;
+        AdventureData myData = myMan.getData;
+        Quest myQuest = myData.curQuest;
         float myDifficulty = myQuest.difficulty;
 
 

@@ -3,9 +3,11 @@ using UnityEngine;
 public enum TweetType
 {
     neutral,
+    none = neutral,
     forkIntro,
     forkLeft,
     forkRight,
+    encounter, positiveTrait, negativeTrait, positivePref, negativePref, positiveEncounter, negativeEncounter,
     endWin,
     EndLoss
 

@@ -1,0 +1,6 @@
+public enum CampUpgradeAvailability
+{
+    unAvailable,
+    available,
+    purchased
+}

@@ -1,0 +1,9 @@
+public enum CampUpgradeType
+{
+    unset,
+    QuestSwipe,
+    CharacterSwipe,
+    SuperLike,
+    BonusGold,
+    CharacterLevel
+}

@@ -1,0 +1,6 @@
+public enum Gender
+{
+    unspecified,
+    male,
+    female
+}

@@ -1,0 +1,7 @@
+public enum PrefrenceType
+{
+    Unassigned,
+    Race,
+    Occupation,
+    Alignment
+}

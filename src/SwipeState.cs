@@ -1,0 +1,7 @@
+public enum SwipeState
+{
+    none,
+    right,
+    left,
+    up
+}

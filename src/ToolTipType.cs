@@ -1,0 +1,7 @@
+public enum ToolTipType
+{
+    unset,
+    trait,
+    contract,
+    ticket
+}

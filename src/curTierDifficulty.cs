@@ -1,0 +1,6 @@
+public enum curTierDifficulty
+{
+    easy,
+    medium,
+    hard
+}

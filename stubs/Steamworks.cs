@@ -1,0 +1,39 @@
+// Stand-in for Steamworks.NET and its SteamManager script: plain, no Steam client here (not initialized, no DLC) unless a test says so.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SteamManager : MonoBehaviour
+{
+	static bool initialized;
+	public static bool Initialized { get { return initialized; } }
+	public static void SetInitializedForTest(bool value) { initialized = value; }
+}
+
+namespace Steamworks
+{
+	public struct AppId_t
+	{
+		public uint m_AppId;
+		public AppId_t(uint value) { m_AppId = value; }
+	}
+
+	public static class SteamApps
+	{
+		internal static HashSet<uint> installed = new HashSet<uint>();
+		public static bool BIsDlcInstalled(AppId_t appID) { return SteamManager.Initialized && installed.Contains(appID.m_AppId); }
+		public static void SetDlcInstalledForTest(AppId_t appID, bool value) { if (value) installed.Add(appID.m_AppId); else installed.Remove(appID.m_AppId); }
+	}
+
+	public static class SteamUserStats
+	{
+		internal static Dictionary<string, int> stats = new Dictionary<string, int>();
+		public static bool SetStat(string pchName, int nData) { if (!SteamManager.Initialized) return false; stats[pchName] = nData; return true; }
+		public static bool GetStat(string pchName, out int pData) { return stats.TryGetValue(pchName, out pData); }
+		public static bool StoreStats() { return SteamManager.Initialized; }
+	}
+
+	public static class SteamFriends
+	{
+		public static string GetPersonaName() { return SteamManager.Initialized ? "Player" : ""; }
+	}
+}
