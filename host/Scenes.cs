@@ -2,6 +2,7 @@
 // with their real components and sets only what the scene fill cannot (IDs that match the data, list
 // sizes, which object a panel's RectTransform is, the widgets beside a script).
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
@@ -27,12 +28,26 @@ public static partial class Scenes
 		return go.AddComponent<T>();
 	}
 
+	// A field the inspector sets, private or not.
+	static void Set(object target, string field, object value)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			if (f != null) { f.SetValue(target, value); return; }
+		}
+		throw new ArgumentException(field);
+	}
+
 	static void MainMenuScene()
 	{
 		Root<Camera>("Main Camera").tag = "MainCamera";
 		Root<AudioManager>();
 		Root<SettingsWindow>(null, typeof(Canvas));
-		Root<MainMenu>();
+		MainMenu menu = Root<MainMenu>();
+		menu.continueButton = Child<TMPro.TextMeshProUGUI>(menu, "continueButton", typeof(UnityEngine.UI.Button)).gameObject;
+		menu.continueButton.GetComponent<TMPro.TextMeshProUGUI>().text = "Continue";
+		MenuParts(menu);
 	}
 
 	static void GameScene()
@@ -45,11 +60,26 @@ public static partial class Scenes
 		Root<GameManager>();
 		Root<UIManager>(null, typeof(Canvas));
 		Root<MapAndPathSelection>();
-		Root<WorldSwiping>();
+		WorldSwiping world = Root<WorldSwiping>();
+		Set(world, "myMaps", new List<GameObject> { MapPrefab("001", "101", "102"), MapPrefab("002", "201", "202") });
+		PathPanelDisplay pathPanel = Root<PathPanelDisplay>();
+		var pathDisplays = new List<PathDisplay>();
+		for (int i = 0; i < 2; i++) pathDisplays.Add(Child<PathDisplay>(pathPanel, "PathDisplay" + i, typeof(UnityEngine.UI.Button)));
+		Set(pathPanel, "PathDisplayObjs", pathDisplays);
 		Root<MetaPlayerStats>();
-		Root<AdventureUIManager>(null, typeof(Canvas));
+		AdventureUIManager adventure = Root<AdventureUIManager>(null, typeof(Canvas));
+		adventure._merchantPanel = Panel<MerchantPanel>(adventure);
+		adventure.QuestPanel = (RectTransform)(adventure._questPanel = Panel<QuestPanel>(adventure)).transform;
+		adventure.SwipingPanel = (RectTransform)(adventure._swipingPanel = Panel<SwipingPanel>(adventure)).transform;
+		adventure.PartyBuildindPanel = (RectTransform)(adventure._partyBuildingPanel = Panel<PartyBuildingPanel>(adventure)).transform;
+		adventure.AdventurePanel = (RectTransform)(adventure._adventurePanel = Panel<AdventurePanel>(adventure)).transform;
+		adventure.PostAdventurePanel = (RectTransform)(adventure._postAdventurePanel = Panel<PostAdventurePanel>(adventure)).transform;
 		Root<EndOfPath>();
-		Root<PathIcons>();
+		PathIcons icons = Root<PathIcons>();
+		GameObject nodeIcon = EngineHost.CreatePrefab("NodeIcon");
+		Child<SpriteRenderer>(nodeIcon.transform, "Icon");
+		Set(icons, "nodeIcon", nodeIcon);
+		Set(icons, "playerIcon", EngineHost.CreatePrefab("PlayerIcon", typeof(MapCharacter)));
 		Root<TavernIdentifier>();
 		Root<NotificationManager>();
 		Root<ToolTipManager>();
@@ -57,5 +87,45 @@ public static partial class Scenes
 		Root<Bestiary>();
 		Root<TutorialManager>();
 		Root<ModalWindowManager>();
+		PathParts(world, pathPanel);
+		AdventureParts(adventure);
+		ExtraParts();
+	}
+
+	// The scene parts of each job group, where they need more than the roots above.
+	static partial void MenuParts(MainMenu menu);
+	static partial void PathParts(WorldSwiping world, PathPanelDisplay pathPanel);
+	static partial void AdventureParts(AdventureUIManager adventure);
+	static partial void ExtraParts();
+
+	// A panel of the adventure, hidden until the adventure opens it.
+	static T Panel<T>(Component parent) where T : Component
+	{
+		T panel = Child<T>(parent, typeof(T).Name);
+		panel.gameObject.SetActive(false);
+		return panel;
+	}
+
+	// A world map as its prefab holds it: the map's id and its paths, each with three primary nodes on splines.
+	static GameObject MapPrefab(string mapID, params string[] pathIDs)
+	{
+		GameObject prefab = EngineHost.CreatePrefab("Map" + mapID, typeof(WorldMap));
+		WorldMap map = prefab.GetComponent<WorldMap>();
+		Set(map, "mapID", mapID);
+		foreach (string pathID in pathIDs)
+		{
+			PathMap path = Child<PathMap>(map, "Path" + pathID);
+			Set(path, "PathID", pathID);
+			var nodes = new List<PathMapNode>();
+			for (int i = 0; i < 3; i++)
+			{
+				PathMapNode node = Child<PathMapNode>(path, "Node" + i, typeof(BezierSpline));
+				node.transform.localPosition = new Vector3(100 * i, 50 * i, 0);
+				nodes.Add(node);
+			}
+			Set(path, "PathPrimaryNodes", nodes);
+			map.myPaths.Add(path);
+		}
+		return prefab;
 	}
 }
