@@ -51,6 +51,7 @@ public static class Program
 				break;
 			case "add":
 				GameObject go = new GameObject(w[1]);
+				go.SetActive(false);
 				go.AddComponent(FindType(w[1]));
 				EngineHost.Fill(go);
 				break;

@@ -1,4 +1,4 @@
-// Perk data rows (FileManager.getPerkFile, tab-separated, header row dropped), one row a perk:
+// Perk data rows (FileManager.getPerkFile, tab-separated, no header row), one row a perk:
 // 0 kind (the perk class: BuddyCop, DoubleDown, LoveMeOrElse, OneLess, PermaFriend, QuestInsurance,
 //   RewardsCardMember, SacrificeFriend, SpinAgain, StartedFromBottom, StartedFromTop, WhoReadsStory)
 // 1 name

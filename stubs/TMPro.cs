@@ -19,14 +19,13 @@ namespace TMPro
 		public TMP_FontAsset font { get; set; }
 		public FontStyles fontStyle { get; set; }
 		public TextAlignmentOptions alignment { get; set; } = TextAlignmentOptions.TopLeft;
-		public void SetText(string text) { this.text = text; }
 	}
 	public class TextMeshProUGUI : TMP_Text { }
 	public class TextMeshPro : TMP_Text { }
 
 	public class TMP_Dropdown : Selectable
 	{
-		public class OptionData { public string text; public Sprite image; public OptionData() { } public OptionData(string text) { this.text = text; } }
+		public class OptionData { public string text; public OptionData(string text) { this.text = text; } }
 		public class DropdownEvent : UnityEvent<int> { }
 		int v;
 		public List<OptionData> options { get; set; } = new List<OptionData>();
@@ -37,7 +36,6 @@ namespace TMPro
 			set { int n = options.Count == 0 ? 0 : Mathf.Clamp(value, 0, options.Count - 1); if (n != v) { v = n; onValueChanged.Invoke(v); } }
 		}
 		public void AddOptions(List<string> options) { this.options.AddRange(options.Select(o => new OptionData(o))); }
-		public void AddOptions(List<OptionData> options) { this.options.AddRange(options); }
 		public void ClearOptions() { options.Clear(); v = 0; }
 		public void RefreshShownValue() { }
 	}

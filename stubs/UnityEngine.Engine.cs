@@ -215,7 +215,7 @@ namespace UnityEngine
 		{
 			for (Type b = t; b != null && b.Assembly != engine; b = b.BaseType)
 				foreach (FieldInfo f in b.GetFields(ALL))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly && !f.IsLiteral) yield return f;
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && !f.IsLiteral) yield return f;
 		}
 		static bool IsObj(Type t) { return typeof(Object).IsAssignableFrom(t); }
 		static Type ListElement(Type t) { return t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null; }

@@ -145,7 +145,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle); }
 		public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
@@ -181,7 +180,6 @@ namespace UnityEngine
 			get { return m_Enabled; }
 			set { if (m_Enabled == value) return; m_Enabled = value; if (this is MonoBehaviour mb) EngineHost.EnabledChanged(mb); }
 		}
-		public bool isActiveAndEnabled { get { return m_Enabled && go.activeInHierarchy; } }
 	}
 
 	public class YieldInstruction { }
@@ -245,14 +243,13 @@ namespace UnityEngine
 		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SpriteRenderer : Renderer { public Sprite sprite { get; set; } public Color color { get; set; } = Color.white; }
+	public class SpriteRenderer : Renderer { public Sprite sprite { get; set; } }
 	public class LineRenderer : Renderer
 	{
 		List<Vector3> pts = new List<Vector3>();
 		public int positionCount { get { return pts.Count; } set { while (pts.Count < value) pts.Add(Vector3.zero); if (pts.Count > value) pts.RemoveRange(value, pts.Count - value); } }
 		public int numPositions { get { return positionCount; } set { positionCount = value; } }
 		public void SetPosition(int index, Vector3 position) { pts[index] = position; }
-		public Vector3 GetPosition(int index) { return pts[index]; }
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
@@ -271,7 +268,6 @@ namespace UnityEngine
 	public class CapsuleCollider : Collider { public Vector3 center { get; set; } public float height { get; set; } = 2; }
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity { get; set; }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { }
 	}
 
