@@ -41,6 +41,7 @@ public class MainMenuTests
 		string shown = Play.Acts("MainMenu.StartContinueGame", "screen");
 		Assert.Contains("playerGems: 7", shown);
 		Assert.Contains("playerExp: 400", shown);
+		Assert.Contains("playerLevel: Lvl: 2", shown);
 	}
 
 	[Fact]
