@@ -52,7 +52,14 @@ public static class Program
 			case "add":
 				GameObject go = new GameObject(w[1]);
 				go.SetActive(false);
-				go.AddComponent(FindType(w[1]));
+				Component tool = go.AddComponent(FindType(w[1]));
+				// `field=value` words: what the developer types into the tool's inspector (a number sizes an array; the fill makes its items).
+				foreach (string[] kv in w.Skip(2).Select(a => a.Split('=', 2)))
+				{
+					FieldInfo f = tool.GetType().GetField(kv[0]);
+					f.SetValue(tool, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), int.Parse(kv[1])) : Arg(f.FieldType, kv[1]));
+				}
+				Scenes.ToolParts(tool);
 				EngineHost.Fill(go);
 				break;
 			case "hover":

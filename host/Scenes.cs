@@ -97,6 +97,8 @@ public static partial class Scenes
 	static partial void PathParts(WorldSwiping world, PathPanelDisplay pathPanel);
 	static partial void AdventureParts(AdventureUIManager adventure);
 	static partial void ExtraParts();
+	// What a developer drags into the inspector of a tool dropped into the scene (`add`).
+	public static partial void ToolParts(Component tool);
 
 	// A panel of the adventure, hidden until the adventure opens it.
 	static T Panel<T>(Component parent) where T : Component

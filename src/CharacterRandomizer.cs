@@ -302,7 +302,7 @@ public class CharacterRandomizer : MonoBehaviour
 		//File Management 
 		byte[] byteArray = renderResult.EncodeToPNG();
 		// Captures that land on the same minute value overwrite each other.
-		string filename = Application.persistentDataPath + "/QuestSnapShots/Image" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString() + ".png";
+		string filename = Application.persistentDataPath + FileName + "/Image" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString() + ".png";
 
 		System.IO.File.WriteAllBytes(filename, byteArray);
 	}

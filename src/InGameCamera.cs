@@ -60,6 +60,7 @@ public class InGameCamera : MonoBehaviour {
 	{
 		// Builds the rig hierarchy before Update reads pos, rotX or zoom.
 		CreateSelf();
+		System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/QuestSnapShots");
 
 		square = new Texture2D(1024,1024, TextureFormat.RGBA32, false);
 		sixteenNine = new Texture2D(1920, 1080, TextureFormat.RGBA32, false);

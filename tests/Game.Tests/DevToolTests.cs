@@ -1,0 +1,72 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+// J24, J25: developer tools dropped into the running game by `add`, then driven by keys and calls.
+public class DevToolTests
+{
+	// Every capture is a PNG of the camera's image size.
+	static void AssertPng(string file, int width, int height)
+	{
+		byte[] b = File.ReadAllBytes(file);
+		Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, b.Take(8).ToArray());
+		Assert.Equal("IHDR", System.Text.Encoding.ASCII.GetString(b, 12, 4));
+		Assert.Equal(width, (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19]);
+		Assert.Equal(height, (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23]);
+	}
+
+	[Fact]
+	public void CaptureToolsWritePngsUnderPersistentData()
+	{
+		string dir = Play.NewSaveFolder();
+		Play.Acts("add InGameCamera", "key Space", "add QuestSelfies PathNodes=2", "key RightArrow", "key Return",
+			"add trailerShots SnapShot=True imgName=trailer", "add CharacterRandomizer ShotsPerChar=3", "CharacterRandomizer.StartCapture");
+		string[] shots = Directory.GetFiles(dir, "*.png", SearchOption.AllDirectories);
+		Assert.Equal(6, shots.Length);
+		AssertPng(shots.Single(f => f.Contains("QuestSnapShots/Image 1_")), 1920, 1080);
+		AssertPng(shots.Single(f => f.EndsWith("/Image trailer.png")), 1920, 1080);
+		foreach (string f in shots.Where(f => !Path.GetFileName(f).Contains(" "))) AssertPng(f, 256, 256);
+	}
+
+	[Fact]
+	public void CheatKeyGivesGemsAndSaves()
+	{
+		Play.NewSaveFolder();
+		Play.Acts("MainMenu.StartNewGame 1", "add UIToggle", "key Alpha0");
+		Assert.Contains("playerGems: 22", Play.Acts("MainMenu.StartContinueGame", "screen"));
+	}
+
+	[Fact]
+	public void TestingSteamActsOnlyWhereSteamRuns()
+	{
+		Play.NewSaveFolder();
+		string shown = Play.Acts("add testingSteam", "add SteamManager", "SteamManager.SetInitializedForTest True", "add testingSteam");
+		Assert.Single(Regex.Matches(shown, "^Player$", RegexOptions.Multiline));
+		int stat;
+		Assert.True(Steamworks.SteamUserStats.GetStat("stat_3", out stat));
+		Assert.Equal(1, stat);
+	}
+
+	[Fact]
+	public void FrameLoopToolsRunWithoutFaults()
+	{
+		Play.NewSaveFolder();
+		string shown = Play.Acts("MainMenu.StartNewGame 1", "add SelfieCam", "add RollDie", "RollDie.SpinDie", "add ChangeColorOnClick",
+			"ChangeColorOnClick.ChangeColor", "add GlowingQuestBoard", "add PulsingObject", "add ScrollBarBehavior", "wait 10");
+		Assert.DoesNotContain("Exception", shown);
+		Assert.DoesNotContain("! ", shown);
+		Assert.True(Object.FindObjectOfType<PulsingObject>().transform.localScale.x > 1.1f);
+	}
+
+	[Fact]
+	public void Benchmark03SpawnsItsLabels()
+	{
+		Play.NewSaveFolder();
+		string shown = Play.Acts("add TMPro.Examples.Benchmark03", "screen");
+		Assert.Equal(12, Regex.Matches(shown, ": @$", RegexOptions.Multiline).Count);
+		Play.Acts("add TMPro.Examples.Benchmark03 SpawnType=1 NumberOfNPC=4");
+		Assert.Equal(4, Object.FindObjectsOfType<TextMesh>().Length);
+	}
+}
