@@ -192,17 +192,13 @@ public class AudioManager : MonoBehaviour
 
     void Start()
     {
-        // A later AudioManager destroys its own GameObject so only the first one stays cached. The
-        // settings code below still runs for the copy being destroyed, because Destroy takes
-        // effect at the end of the frame.
-        if (_audioManager == null)
+        // A later AudioManager takes over and destroys the earlier one, which belongs to a scene on
+        // its way out (the menu, still loaded while Continue adds the game scene).
+        if (_audioManager != null && _audioManager != this)
         {
-            _audioManager = this;
+            Destroy(_audioManager.gameObject);
         }
-        else
-        {
-            Destroy(gameObject);
-        }
+        _audioManager = this;
 
 
         // Loads the stored volumes, with 0.8 as the default when nothing is saved, and then sets

@@ -40,6 +40,11 @@ public class GameManager : MonoBehaviour
         {
             mySave = new GameSave();
         }
+        // The tutorial runs only on a save that has not finished it.
+        if (mySave.hasCompletedTutorial && FindObjectOfType<TutorialManager>() != null)
+        {
+            Destroy(FindObjectOfType<TutorialManager>().gameObject);
+        }
     }
 
     /// <summary>
@@ -56,6 +61,7 @@ public class GameManager : MonoBehaviour
         myPool = new ImagePoolHolder(myCharacterManager.getAttPool.getRaces, myQuestManager.getQuestData.getLocations);
         myCharacterManager.BuildCharacterPool();
         mySave.getTraitSaveData(this);
+        Bestiary.Instance.Init(mySave, this);
         myAdventure = new Adventure(this);
 
         UIManager.Instance.setGM = this;
@@ -91,7 +97,9 @@ public class GameManager : MonoBehaviour
     {
         Trophy reward = TrophyCanvasManager.Instance.getPool.GetRewardTrophy(trophyID);
         MapAndPathSelection.Instance.HideMap();
-        curPath = new PathManager(this, FileManager.getPathFile(chosenPath.getPathID), chosenPath, reward);
+        // A DLC map brings its paths' node data in its pack.
+        DLCData pack = chosenPath.getWorldMap.getDLCMap;
+        curPath = new PathManager(this, pack != null ? pack.getPaths[chosenPath.getPathID] : FileManager.getPathFile(chosenPath.getPathID), chosenPath, reward);
     }
 
     /// <summary>

@@ -39,6 +39,7 @@ public class MainMenu : MonoBehaviour
         GameDifficulty difficultyLevel = (GameDifficulty)difficulty;
         chosenDiff = difficultyLevel;
         loadingScreen.gameObject.SetActive(true);
+        SettingsWindow.Instance.OpenLoadingScreen();
         StartCoroutine("NewGame");
     }
 
@@ -46,6 +47,7 @@ public class MainMenu : MonoBehaviour
     {
         AudioManager.Instance.BasicClick();
         loadingScreen.gameObject.SetActive(true);
+        SettingsWindow.Instance.OpenLoadingScreen();
         StartCoroutine("ContinueGame");
     }
 
@@ -60,6 +62,7 @@ public class MainMenu : MonoBehaviour
         yield return new WaitForFixedUpdate();
 
         SceneManager.LoadScene(1);
+        SettingsWindow.Instance.CloseLoadingScreen();
     }
 
     IEnumerator ContinueGame()
@@ -80,6 +83,7 @@ public class MainMenu : MonoBehaviour
 
         // Set after isDone, when activation has already happened.
         loadGame.allowSceneActivation = true;
+        SettingsWindow.Instance.CloseLoadingScreen();
 
         // Scene 0 is unloaded only after scene 1 is fully loaded, so a scene is always present.
         loadGame = SceneManager.UnloadSceneAsync(0);

@@ -106,6 +106,7 @@ public class PostAdventurePanel : UIPanel
         gameObject.SetActive(true);
 
         UpdateCampValues();
+        if (InviteFriendTip != null) { InviteFriendTip.Invoke(); }
 
         // With friends disabled, every card shrinks away at once and the continue button appears
         // without a choice.
@@ -186,6 +187,7 @@ public class PostAdventurePanel : UIPanel
     private void DisplaySummary()
     {
         myAdventureData.Init(adventureUIManager.getData);
+        if (SummaryTip != null) { SummaryTip.Invoke(); }
     }
 
     /// <summary>

@@ -1,0 +1,106 @@
+using System.IO;
+using Steamworks;
+using UnityEngine;
+using Xunit;
+
+// J17-J23: bestiary, settings, sound, tutorial, notices, DLC and feedback links, through the scenes host/ builds.
+public class ExtrasTests
+{
+	// Plays the acts on a machine where Steam runs and owns the DLC pack that ships in Data/DLC (set after the program's reset).
+	class SteamWithDlc : StringReader
+	{
+		bool set;
+		public SteamWithDlc(params string[] lines) : base(string.Join("\n", lines)) { }
+		public override string ReadLine()
+		{
+			if (!set) { set = true; SteamManager.SetInitializedForTest(true); SteamApps.SetDlcInstalledForTest(new AppId_t(700100), true); }
+			return base.ReadLine();
+		}
+	}
+
+	[Fact]
+	public void BestiaryShowsTheChosenTrait()
+	{
+		Play.NewSaveFolder();
+		string shown = Play.Acts("MainMenu.StartNewGame 1", "Bestiary.togglePanel", "TraitButton#2.SelectButton", "screen");
+		Assert.Contains("traitShortHandName: Fearless", shown);
+		Assert.Contains("traitShorthand: Jumpy", shown);
+	}
+
+	[Fact]
+	public void SettingsApplyAndVolumesSurviveARestart()
+	{
+		Play.NewSaveFolder();
+		Play.Acts("key Escape", "SettingsWindow.setMusicVolume 0.3", "SettingsWindow.setSfxVolume 0.5", "TMP_Dropdown.set_value 0", "SettingsWindow.ToggleVSync", "key Escape");
+		Assert.Equal(1280, Screen.width);
+		Assert.Equal(0, QualitySettings.vSyncCount);
+		Play.Acts("MainMenu.StartNewGame 1");
+		Assert.Equal(0.3f, SettingsWindow.Instance.getMusicVolume);
+		Assert.Equal(0.5f, SettingsWindow.Instance.getSfxVolume);
+		// The loading screen showed the first tip and has faded out.
+		Assert.Equal(FileManager.getTipsFile[0], SettingsWindow.Instance.transform.Find("loadingScreen").Find("tipsText").GetComponent<TMPro.TextMeshProUGUI>().text);
+		Assert.False(SettingsWindow.Instance.loadingScreenActive);
+	}
+
+	[Fact]
+	public void ASwipeAfterContinuePlaysItsClipAtTheSetVolume()
+	{
+		Play.NewSaveFolder();
+		Play.Acts("key Escape", "SettingsWindow.setSfxVolume 0.4", "key Escape", "MainMenu.StartContinueGame", "WorldSwiping.SwipeWorldRight");
+		AudioSource sfx = Object.FindObjectOfType<AudioManager>().transform.Find("sfxAudioSource").GetComponent<AudioSource>();
+		Assert.True(sfx.isPlaying);
+		Assert.Equal("rightSwipeSounds", sfx.clip.name);
+		Assert.Equal(0.4f, sfx.volume);
+	}
+
+	[Fact]
+	public void TheTutorialTipShowsAsTheQuestPanelOpens()
+	{
+		Play.NewSaveFolder();
+		string shown = Play.Acts("MainMenu.StartNewGame 1", "MapAndPathSelection.UnlockMap", "PathDisplay.ChoosePath", "MerchantPanel.SelectNoPerk", "wait 2", "screen");
+		Assert.Contains("myTipTextBox: Welcome, innkeeper!", shown);
+	}
+
+	[Fact]
+	public void TheTutorialDoesNotRunAgainOnceDone()
+	{
+		Play.NewSaveFolder();
+		Play.Acts("MainMenu.StartNewGame 1");
+		Assert.NotNull(Object.FindObjectOfType<TutorialManager>());
+		GameSave save = new GameSave();
+		save.hasCompletedTutorial = true;
+		LoadSaveUtility.Save(save);
+		Play.Acts("MainMenu.StartContinueGame");
+		Assert.Null(Object.FindObjectOfType<TutorialManager>());
+	}
+
+	[Fact]
+	public void ANoticeIconShowsItsHint()
+	{
+		string folder = Play.NewSaveFolder();
+		File.WriteAllText(Path.Combine(folder, "playerprefs.txt"), "i\tTrophy\t1\n");
+		string shown = Play.Acts("MainMenu.StartNewGame 1", "hover NotificationIcon", "screen", "unhover NotificationIcon", "screen");
+		Assert.Contains("myDisplay: New trophies wait in the trophy room", shown);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(shown, "myDisplay:"));
+	}
+
+	[Fact]
+	public void TheDlcMapJoinsOnlyWhereSteamSaysItIsInstalled()
+	{
+		string[] acts = { "MainMenu.StartNewGame 1", "WorldSwiping.SwipeWorldRight", "WorldSwiping.SwipeWorldRight", "screen", "MapAndPathSelection.UnlockMap", "PathDisplay#1.ChoosePath", "wait 2", "screen" };
+		Play.NewSaveFolder();
+		Assert.DoesNotContain("The Sunken Coast", Play.Acts(acts));
+		var output = new StringWriter();
+		Program.Run(new SteamWithDlc(acts), output);
+		Assert.Contains("Loading DLC map pack with ID of 700100", output.ToString());
+		Assert.Contains("pathTitle: The Sunken Coast", output.ToString());
+		Assert.Contains("QuestLocation: Foggy Cove", output.ToString());
+	}
+
+	[Fact]
+	public void FeedbackLinksOpenTheirForms()
+	{
+		Play.NewSaveFolder();
+		Assert.Contains("OpenURL: https://forms.example/bug-report", Play.Acts("TempFeedbackLinks.OpenBugForm"));
+	}
+}
