@@ -105,7 +105,7 @@ public class TrophyCanvasManager : MonoBehaviour
             // The flag is true for story trophies and false for the random list in the loop below.
             newTrophy = myTrophyPool.getTrophyById(myTrophies[i], true);
 
-            if(myTrophies != null)
+            if(newTrophy != null)
             {
                 newObj = Instantiate(TrophyUiObject, TrophyParent, false);
                 newObj.GetComponent<TrophyUiElement>().Init(newTrophy, this);
@@ -124,7 +124,7 @@ public class TrophyCanvasManager : MonoBehaviour
         {
             newTrophy = myTrophyPool.getTrophyById(myTrophies[i], false);
 
-            if (myTrophies != null)
+            if (newTrophy != null)
             {
                 newObj = Instantiate(TrophyUiObject, TrophyParent, false);
                 newObj.GetComponent<TrophyUiElement>().Init(newTrophy, this);

@@ -88,7 +88,7 @@ public class WorldMap : MonoBehaviour
                 // by index.
                 myPathSaveData.Add(incSave.getDataById(myPaths[i].getPathID));
                 var n = pathStringData[i].Split('^');
-                for (int j = 0; j < pathStringData.Length; j++)
+                for (int j = 0; j < n.Length; j++)
                 {
                     // Parses only when the path's own id appears among that entry's '^'-separated
                     // fields.
