@@ -677,12 +677,12 @@ public class AdventurePanel : UIPanel
                 //play sound
                 AudioManager.Instance.QuestFailure();
 
-                // The refund shown is the data's gold delta, and only when the mod stats include
-                // quest insurance.
+                // The refund shown is the gold spent, the negated gold delta, and only when the mod
+                // stats include quest insurance.
                 if(adventureUIManager.getData.getModStats.getQuestInsurance)
                 {
                     questInsuranceBacking.gameObject.SetActive(true);
-                    questInsuranceRefundText.text = adventureUIManager.getData.getGoldDelta.ToString();
+                    questInsuranceRefundText.text = (-adventureUIManager.getData.getGoldDelta).ToString();
                 }
                 break;
             case QuestResult.betrayal:

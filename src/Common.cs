@@ -91,11 +91,12 @@ namespace Common
         }
 
         /// <summary>
-        /// Price of the next upgrade when level upgrades are owned: 300, 600, 900.
+        /// Price of the next upgrade when level upgrades are owned: 450, 900, 1350 (the quest swipe
+        /// upgrade, one level only, shows its 450 on its button).
         /// </summary>
         public static int CommonUpgradeCost(int level)
         {
-            return (level + 1) * 300;
+            return (level + 1) * 450;
         }
 
         /// <summary>

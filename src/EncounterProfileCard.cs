@@ -24,6 +24,11 @@ public class EncounterProfileCard : MonoBehaviour
     /// </summary>
     public void Init(EncounterBonusData incEnc)
     {
+        // Encounters without bonus data have nothing to show here.
+        if (incEnc == null)
+        {
+            return;
+        }
         myName.text = incEnc.getName;
         // Quest objectives take their image from the current quest instead of the encounter pool.
         if (incEnc.getIsQuestObjective)
@@ -50,7 +55,6 @@ public class EncounterProfileCard : MonoBehaviour
         {
             myImage.sprite = GameManager.Instance.getPool.getEncounterImageByID(incEnc.getId);
         }
-        // This check comes after incEnc has already been used above.
         if (incEnc != null)
         {
             myTrait.text = incEnc.getTrait;

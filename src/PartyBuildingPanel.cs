@@ -395,9 +395,8 @@ public class PartyBuildingPanel : UIPanel
             else if(myindex >= 0 && selectedCharacters[myindex])
             {
                 partyCost -= potentialParty[myindex].getCharacterCost(adventureUIManager.getTier);
-                // Removal subtracts the liar power when it is above zero and the true power
-                // otherwise, which may not equal the amount added on invite.
-                int charPowerLevel = Mathf.FloorToInt(potentialParty[myindex].getLiarPowerLevel(adventureUIManager.getTier));
+                // Removal subtracts the true power, the amount added on invite.
+                int charPowerLevel = Mathf.FloorToInt(potentialParty[myindex].getCharacterPower(adventureUIManager.getTier));
                 if (charPowerLevel > 0)
                 {
                     partyPowerLevel -= charPowerLevel;

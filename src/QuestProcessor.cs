@@ -225,11 +225,11 @@ public class QuestProcessor {
             {
                 myAdventure.getAdventureData.getTweets.Insert(0, new Tweet(QuestResult.failure, myAdventure.getAdventureData.curParty[UnityEngine.Random.Range(0, myAdventure.getAdventureData.curParty.Count)]));
                 myAdventure.getAdventureData.getQuestSuccess = QuestResult.failure;
-                // With insurance, a failed quest refunds the gold delta recorded for this
-                // adventure.
+                // With insurance, a failed quest refunds the gold spent on this adventure, which
+                // the gold delta records as a negative amount.
                 if (myAdventure.getAdventureData.getModStats.getQuestInsurance)
                 {
-                    myAdventure.getGameManager.getPlayer.getSetGold += myAdventure.getAdventureData.getGoldDelta; //give the player their investment back
+                    myAdventure.getGameManager.getPlayer.getSetGold -= myAdventure.getAdventureData.getGoldDelta; //give the player their investment back
                 }
             }
         }
