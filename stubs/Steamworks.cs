@@ -2,11 +2,14 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+// Only the tests may say that Steam runs or owns a DLC: the setters are internal to them, out of reach of the host's acts.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
+
 public class SteamManager : MonoBehaviour
 {
 	static bool initialized;
 	public static bool Initialized { get { return initialized; } }
-	public static void SetInitializedForTest(bool value) { initialized = value; }
+	internal static void SetInitializedForTest(bool value) { initialized = value; }
 }
 
 namespace Steamworks
@@ -21,7 +24,7 @@ namespace Steamworks
 	{
 		internal static HashSet<uint> installed = new HashSet<uint>();
 		public static bool BIsDlcInstalled(AppId_t appID) { return SteamManager.Initialized && installed.Contains(appID.m_AppId); }
-		public static void SetDlcInstalledForTest(AppId_t appID, bool value) { if (value) installed.Add(appID.m_AppId); else installed.Remove(appID.m_AppId); }
+		internal static void SetDlcInstalledForTest(AppId_t appID, bool value) { if (value) installed.Add(appID.m_AppId); else installed.Remove(appID.m_AppId); }
 	}
 
 	public static class SteamUserStats

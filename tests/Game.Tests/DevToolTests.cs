@@ -42,7 +42,9 @@ public class DevToolTests
 	public void TestingSteamActsOnlyWhereSteamRuns()
 	{
 		Play.NewSaveFolder();
-		string shown = Play.Acts("add testingSteam", "add SteamManager", "SteamManager.SetInitializedForTest True", "add testingSteam");
+		string shown = Play.Acts("add testingSteam", "add SteamManager");
+		Assert.DoesNotContain("Player", shown);
+		shown = Play.Acts(() => SteamManager.SetInitializedForTest(true), "add SteamManager", "add testingSteam");
 		Assert.Single(Regex.Matches(shown, "^Player$", RegexOptions.Multiline));
 		int stat;
 		Assert.True(Steamworks.SteamUserStats.GetStat("stat_3", out stat));

@@ -6,18 +6,6 @@ using Xunit;
 // J17-J23: bestiary, settings, sound, tutorial, notices, DLC and feedback links, through the scenes host/ builds.
 public class ExtrasTests
 {
-	// Plays the acts on a machine where Steam runs and owns the DLC pack that ships in Data/DLC (set after the program's reset).
-	class SteamWithDlc : StringReader
-	{
-		bool set;
-		public SteamWithDlc(params string[] lines) : base(string.Join("\n", lines)) { }
-		public override string ReadLine()
-		{
-			if (!set) { set = true; SteamManager.SetInitializedForTest(true); SteamApps.SetDlcInstalledForTest(new AppId_t(700100), true); }
-			return base.ReadLine();
-		}
-	}
-
 	[Fact]
 	public void BestiaryShowsTheChosenTrait()
 	{
@@ -90,11 +78,11 @@ public class ExtrasTests
 		string[] acts = { "MainMenu.StartNewGame 1", "WorldSwiping.SwipeWorldRight", "WorldSwiping.SwipeWorldRight", "screen", "MapAndPathSelection.UnlockMap", "PathDisplay#1.ChoosePath", "wait 2", "screen" };
 		Play.NewSaveFolder();
 		Assert.DoesNotContain("The Sunken Coast", Play.Acts(acts));
-		var output = new StringWriter();
-		Program.Run(new SteamWithDlc(acts), output);
-		Assert.Contains("Loading DLC map pack with ID of 700100", output.ToString());
-		Assert.Contains("pathTitle: The Sunken Coast", output.ToString());
-		Assert.Contains("QuestLocation: Foggy Cove", output.ToString());
+		// Steam runs and owns the pack that ships in Data/DLC: the test's own call, after the program's reset.
+		string shown = Play.Acts(() => { SteamManager.SetInitializedForTest(true); SteamApps.SetDlcInstalledForTest(new AppId_t(700100), true); }, acts);
+		Assert.Contains("Loading DLC map pack with ID of 700100", shown);
+		Assert.Contains("pathTitle: The Sunken Coast", shown);
+		Assert.Contains("QuestLocation: Foggy Cove", shown);
 	}
 
 	[Fact]

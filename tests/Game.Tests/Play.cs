@@ -18,8 +18,25 @@ public static class Play
 	// Plays the acts in the current save folder; returns what the program printed.
 	public static string Acts(params string[] lines)
 	{
+		return Acts(null, lines);
+	}
+
+	// The same, with the test's own setup run once the program has reset the engine, before the first act.
+	public static string Acts(Action atStart, params string[] lines)
+	{
 		var output = new StringWriter();
-		Program.Run(new StringReader(string.Join("\n", lines)), output);
+		Program.Run(new Setup(atStart, lines), output);
 		return output.ToString();
+	}
+
+	class Setup : StringReader
+	{
+		Action atStart;
+		public Setup(Action atStart, string[] lines) : base(string.Join("\n", lines)) { this.atStart = atStart; }
+		public override string ReadLine()
+		{
+			if (atStart != null) { atStart(); atStart = null; }
+			return base.ReadLine();
+		}
 	}
 }
