@@ -1,11 +1,14 @@
-// Stand-in for UnityEngine (values, math, statics, assets): plain, runs the game's code without Unity.
+// Stand-in for UnityEngine (values, math, statics, assets, objects and components, the player loop: scenes, messages,
+// coroutines, scene fill, Instantiate): plain, runs the game's code without Unity.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.Json;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -451,6 +454,664 @@ namespace UnityEngine
 						f.SetValue(o, f.FieldType == typeof(GameObject) ? EngineHost.CreatePrefab(f.Name) : EngineHost.Blank(f.FieldType, f.Name));
 				}
 			return o;
+		}
+	}
+
+	public class Object
+	{
+		internal bool m_Destroyed;
+		string m_Name = "";
+		public string name { get { return this is Component c ? c.go.m_Name : m_Name; } set { if (this is Component c) c.go.m_Name = value; else m_Name = value; } }
+		static bool IsNull(Object o) { return (object)o == null || o.m_Destroyed; }
+		public static bool operator ==(Object a, Object b) { bool an = IsNull(a), bn = IsNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		public static implicit operator bool(Object o) { return !IsNull(o); }
+		public override bool Equals(object o) { return o is Object u ? this == u : o == null && m_Destroyed; }
+		public override int GetHashCode() { return base.GetHashCode(); }
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+		internal Object Clone() { var o = (Object)MemberwiseClone(); o.m_Destroyed = false; return o; }
+
+		public static void Destroy(Object obj) { if (obj) EngineHost.toDestroy.Add(obj); }
+		public static void Destroy(Object obj, float t) { Destroy(obj); }
+		public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
+		public static void DontDestroyOnLoad(Object target)
+		{
+			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
+			if (g != null && g.Scene != EngineHost.ASSET) g.transform.root.gameObject.sceneIdx = EngineHost.DDOL;
+		}
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+		public static Object FindObjectOfType(Type type) { return EngineHost.ActiveComponents(type).FirstOrDefault(); }
+		public static T[] FindObjectsOfType<T>() where T : Object { return EngineHost.ActiveComponents(typeof(T)).Cast<T>().ToArray(); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)EngineHost.Copy(original, null, false, null, null); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)EngineHost.Copy(original, parent, false, null, null); }
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)EngineHost.Copy(original, parent, worldPositionStays, null, null); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)EngineHost.Copy(original, null, false, position, rotation); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)EngineHost.Copy(original, parent, false, position, rotation); }
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class RequireComponent : Attribute { public Type m_Type0; public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; } }
+
+	public sealed class GameObject : Object
+	{
+		internal List<Component> comps = new List<Component>();
+		internal Transform tr;
+		internal int sceneIdx;
+		internal bool active = true;
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name)
+		{
+			this.name = name;
+			sceneIdx = EngineHost.CreationScene;
+			EngineHost.objects.Add(this);
+			tr = (Transform)Attach(typeof(RectTransform));
+		}
+		public GameObject(string name, params Type[] components) : this(name) { foreach (Type t in components) AddComponent(t); }
+		public Transform transform { get { return tr; } }
+		public GameObject gameObject { get { return this; } }
+		public string tag { get; set; } = "Untagged";
+		public int layer { get; set; }
+		public bool activeSelf { get { return active; } }
+		public bool activeInHierarchy { get { return active && (tr.p == null || tr.p.go.activeInHierarchy); } }
+		internal int Scene { get { return tr.root.go.sceneIdx; } }
+		public bool CompareTag(string t) { return tag == t; }
+		public void SetActive(bool value)
+		{
+			if (value == active) return;
+			bool was = activeInHierarchy;
+			active = value;
+			EngineHost.ActiveChanged(this, was);
+		}
+		internal Component Attach(Type t)
+		{
+			var c = (Component)Activator.CreateInstance(t, true);
+			c.go = this;
+			comps.Add(c);
+			EngineHost.comps.Add(c);
+			return c;
+		}
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type t)
+		{
+			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+			Component c = Attach(t);
+			EngineHost.Wake(c);
+			return c;
+		}
+		IEnumerable<Component> Live { get { return comps.Where(c => !c.m_Destroyed); } }
+		public T GetComponent<T>() { return Live.OfType<T>().FirstOrDefault(); }
+		public Component GetComponent(Type t) { return Live.FirstOrDefault(t.IsInstanceOfType); }
+		public T[] GetComponents<T>() { return Live.OfType<T>().ToArray(); }
+		internal IEnumerable<GameObject> Tree(bool includeInactive)
+		{
+			if (!includeInactive && !activeInHierarchy) yield break;
+			yield return this;
+			foreach (Transform k in tr.kids.ToList()) foreach (GameObject g in k.go.Tree(includeInactive)) yield return g;
+		}
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return Tree(includeInactive).SelectMany(g => g.Live.OfType<T>()).ToArray(); }
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = tr; t != null; t = t.p) { T c = t.go.GetComponent<T>(); if (c != null) return c; }
+			return default(T);
+		}
+	}
+
+	public class Component : Object
+	{
+		internal GameObject go;
+		internal bool builderMade;
+		public GameObject gameObject { get { return go; } }
+		public Transform transform { get { return go.tr; } }
+		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public bool CompareTag(string t) { return go.tag == t; }
+		public T GetComponent<T>() { return go.GetComponent<T>(); }
+		public Component GetComponent(Type t) { return go.GetComponent(t); }
+		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
+		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
+	}
+
+	public class Transform : Component, IEnumerable
+	{
+		internal Transform p;
+		internal List<Transform> kids = new List<Transform>();
+		public Vector3 localPosition { get; set; }
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		public Vector3 localScale { get; set; } = Vector3.one;
+		public Transform parent { get { return p; } set { SetParent(value, true); } }
+		public Transform root { get { return p == null ? this : p.root; } }
+		public int childCount { get { return kids.Count; } }
+		public Transform GetChild(int index) { return kids[index]; }
+		public Transform Find(string n) { return kids.FirstOrDefault(k => k.name == n); }
+		public IEnumerator GetEnumerator() { return kids.ToList().GetEnumerator(); }
+		public Vector3 position { get { return p == null ? localPosition : p.position + localPosition; } set { localPosition = p == null ? value : value - p.position; } }
+		public Quaternion rotation
+		{
+			get { return p == null ? localRotation : p.rotation * localRotation; }
+			set { Quaternion q = p == null ? Quaternion.identity : p.rotation; localRotation = new Quaternion(-q.x, -q.y, -q.z, q.w) * value; }
+		}
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+		public Vector3 right { get { return rotation * Vector3.right; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle); }
+		public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
+		public Vector3 TransformPoint(Vector3 v) { return position + rotation * Vector3.Scale(localScale, v); }
+		public void LookAt(Vector3 worldPosition) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position); }
+		public void LookAt(Transform target) { LookAt(target.position); }
+		public void SetParent(Transform parent) { SetParent(parent, true); }
+		public void SetParent(Transform parent, bool worldPositionStays)
+		{
+			if (parent == p) return;
+			bool was = go.activeInHierarchy;
+			Vector3 world = position;
+			if (p != null) p.kids.Remove(this);
+			p = parent;
+			if (p != null) p.kids.Add(this);
+			if (worldPositionStays) position = world;
+			EngineHost.ActiveChanged(go, was);
+		}
+	}
+
+	public class RectTransform : Transform
+	{
+		public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
+		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
+		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
+	}
+
+	public class Behaviour : Component
+	{
+		bool m_Enabled = true;
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set { if (m_Enabled == value) return; m_Enabled = value; if (this is MonoBehaviour mb) EngineHost.EnabledChanged(mb); }
+		}
+	}
+
+	public class YieldInstruction { }
+	public sealed class WaitForSeconds : YieldInstruction { internal float s; public WaitForSeconds(float seconds) { s = seconds; } }
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class Coroutine : YieldInstruction { internal EngineHost.Routine r; internal Coroutine() { } }
+
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken, started, enabledState;
+		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartRoutine(this, routine, null); }
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			var m = EngineHost.FindMethod(GetType(), methodName, value == null ? 0 : 1);
+			return EngineHost.StartRoutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), methodName);
+		}
+		public void StopCoroutine(IEnumerator routine) { EngineHost.StopRoutines(r => r.owner == this && r.stack.Count > 0 && r.stack.Last() == routine); }
+		public void StopCoroutine(Coroutine routine) { EngineHost.StopRoutines(r => r.owner == this && routine != null && r == routine.r); }
+		public void StopCoroutine(string methodName) { EngineHost.StopRoutines(r => r.owner == this && r.method == methodName); }
+		public void StopAllCoroutines() { EngineHost.StopRoutines(r => r.owner == this); }
+	}
+
+	// ---- engine components ----
+	public class Camera : Behaviour
+	{
+		public static Camera main
+		{
+			get
+			{
+				var all = EngineHost.ActiveComponents(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToList();
+				return all.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? all.FirstOrDefault();
+			}
+		}
+		public RenderTexture targetTexture { get; set; }
+		public void Render() { }
+		public Ray ScreenPointToRay(Vector3 pos) { return new Ray(transform.position + pos, transform.forward); }
+		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
+	}
+
+	public class Canvas : Behaviour { public Camera worldCamera { get; set; } }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1;
+		public float pitch { get; set; } = 1;
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = clip != null; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled { get; set; } = true;
+		public Material sharedMaterial { get; set; }
+		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+	}
+	public class MeshRenderer : Renderer { }
+	public class SpriteRenderer : Renderer { public Sprite sprite { get; set; } }
+	public class LineRenderer : Renderer
+	{
+		List<Vector3> pts = new List<Vector3>();
+		public int positionCount { get { return pts.Count; } set { while (pts.Count < value) pts.Add(Vector3.zero); if (pts.Count > value) pts.RemoveRange(value, pts.Count - value); } }
+		public int numPositions { get { return positionCount; } set { positionCount = value; } }
+		public void SetPosition(int index, Vector3 position) { pts[index] = position; }
+	}
+
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	[RequireComponent(typeof(MeshRenderer))]
+	public class TextMesh : Component
+	{
+		public string text { get; set; }
+		public Font font { get; set; }
+		public int fontSize { get; set; }
+		public TextAnchor anchor { get; set; }
+		public Color color { get; set; } = Color.white;
+	}
+
+	public class Collider : Component { public bool enabled { get; set; } = true; }
+	public class BoxCollider : Collider { }
+	public class CapsuleCollider : Collider { public Vector3 center { get; set; } public float height { get; set; } = 2; }
+	public class Rigidbody : Component
+	{
+		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { }
+	}
+
+	public class Animator : Behaviour
+	{
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+		public void StartPlayback() { }
+		public void Play(string stateName, int layer, float normalizedTime) { }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public struct MinMaxCurve { public float constant; public static implicit operator MinMaxCurve(float v) { return new MinMaxCurve { constant = v }; } }
+		public struct MinMaxGradient { public Color color; public static implicit operator MinMaxGradient(Color c) { return new MinMaxGradient { color = c }; } }
+		public struct MainModule { internal ParticleSystem ps; public MinMaxGradient startColor { get { return ps.startColor; } set { ps.startColor = value; } } }
+		public struct EmissionModule { internal ParticleSystem ps; public MinMaxCurve rateOverTime { get { return ps.rate; } set { ps.rate = value; } } }
+		MinMaxGradient startColor; MinMaxCurve rate;
+		public MainModule main { get { return new MainModule { ps = this }; } }
+		public EmissionModule emission { get { return new EmissionModule { ps = this }; } }
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public static class EngineHost
+	{
+		internal const int ASSET = -1, DDOL = -2, NOSCENE = -3;
+		const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		static readonly Assembly engine = typeof(EngineHost).Assembly;
+
+		public static Action<string> LogSink = Console.WriteLine;
+		public static bool QuitRequested { get; internal set; }
+
+		internal static List<GameObject> objects = new List<GameObject>();
+		internal static List<Component> comps = new List<Component>();
+		internal static List<Object> toDestroy = new List<Object>();
+		internal static List<Routine> routines = new List<Routine>();
+		internal static Dictionary<int, Tuple<string, Action>> builders = new Dictionary<int, Tuple<string, Action>>();
+		internal static List<int> loaded = new List<int>();
+		internal static int activeScene = -1, loadingScene = -1, lastLoaded = -1, suspend;
+		internal static Queue<Action> sceneOps = new Queue<Action>();
+		static long stamp, frameStamp, fixedStamp, eofStamp, routineIds, idleMark;
+		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
+		internal static int CreationScene { get { return loadingScene >= 0 ? loadingScene : loaded.Contains(lastLoaded) ? lastLoaded : activeScene >= 0 ? activeScene : NOSCENE; } }
+		internal static bool InScene(GameObject g) { int s = g.Scene; return s == DDOL || s == NOSCENE || loaded.Contains(s); }
+
+		public static void Reset()
+		{
+			foreach (GameObject g in objects) { g.m_Destroyed = true; foreach (Component c in g.comps) c.m_Destroyed = true; }
+			objects.Clear(); comps.Clear(); toDestroy.Clear(); routines.Clear(); builders.Clear(); loaded.Clear(); sceneOps.Clear();
+			Resources.loaded.Clear();
+			activeScene = loadingScene = lastLoaded = -1; suspend = 0;
+			stamp = frameStamp = fixedStamp = eofStamp = routineIds = idleMark = 0;
+			Time.frame = 0; Time.timeScale = 1; Input.Reset(); PlayerPrefs.cache = null; QuitRequested = false;
+			Screen.w = 1920; Screen.h = 1080; Screen.full = true; QualitySettings.vSyncCount = 1; Application.targetFrameRate = -1;
+			Random.rng = new System.Random();
+			SteamManager.SetInitializedForTest(false); Steamworks.SteamApps.installed.Clear(); Steamworks.SteamUserStats.stats.Clear();
+		}
+
+		public static void RegisterScene(int buildIndex, string name, Action build) { builders[buildIndex] = Tuple.Create(name, build); }
+		internal static string SceneName(int index) { Tuple<string, Action> b; return builders.TryGetValue(index, out b) ? b.Item1 : ""; }
+
+		public static GameObject CreatePrefab(string name, params Type[] components)
+		{
+			var g = new GameObject(name);
+			g.sceneIdx = ASSET;
+			foreach (Type t in components) g.AddComponent(t);
+			FillAll(g.comps.ToList(), g.comps.ToList());
+			return g;
+		}
+
+		public static void Fill(GameObject go)
+		{
+			suspend++;
+			var own = go.comps.ToList();
+			FillAll(own, own.Concat(comps.Where(c => c.builderMade && !c.m_Destroyed && InScene(c.go))).ToList());
+			suspend--;
+			if (!go.activeSelf) go.SetActive(true); else Activate(go);
+		}
+
+		public static void PressKey(KeyCode k) { Input.pending.Add(k); }
+		public static void SetMouse(Vector3 position, bool buttonHeld) { Input.pos = position; Input.held = buttonHeld; }
+
+		public static List<Component> ActiveComponents(Type t)
+		{
+			return comps.Where(c => !c.m_Destroyed && t.IsInstanceOfType(c) && c.go.activeInHierarchy && c.go.Scene != ASSET && InScene(c.go)).ToList();
+		}
+
+		// ---- frame loop ----
+		public static void Frame() { RunFrame(); idleMark = routineIds; }
+
+		public static int RunUntilIdle(int maxFrames)
+		{
+			long mark = idleMark;
+			int n = 0;
+			do { RunFrame(); n++; }
+			while (n < maxFrames && (sceneOps.Count > 0 || routines.Any(r => r.id > mark)));
+			idleMark = routineIds;
+			return n;
+		}
+
+		static void RunFrame()
+		{
+			frameStamp = ++stamp;
+			Input.BeginFrame();
+			while (sceneOps.Count > 0) sceneOps.Dequeue()();
+			RunStarts();
+			fixedStamp = ++stamp;
+			Broadcast("FixedUpdate");
+			Resume(r => r.wait is WaitForFixedUpdate && r.stamp < fixedStamp);
+			RunStarts();
+			++stamp;
+			Broadcast("Update");
+			double now = Time.frame * 0.02 + 1e-6;
+			Resume(r => r.stamp < frameStamp && (r.wait == null || r.wait is WaitForSeconds && r.until <= now || r.wait is Coroutine c && c.r.done || r.wait is AsyncOperation a && a.isDone));
+			Broadcast("LateUpdate");
+			eofStamp = ++stamp;
+			Resume(r => r.wait is WaitForEndOfFrame && r.stamp < eofStamp);
+			while (toDestroy.Count > 0) { var l = toDestroy.ToList(); toDestroy.Clear(); foreach (Object o in l) DestroyNow(o); }
+			objects.RemoveAll(g => g.m_Destroyed); comps.RemoveAll(c => c.m_Destroyed);
+			Time.frame++;
+			Input.EndFrame();
+		}
+
+		static IEnumerable<MonoBehaviour> Live() { return comps.OfType<MonoBehaviour>().ToList().Where(m => !m.m_Destroyed && m.enabled && m.go.activeInHierarchy && m.go.Scene != ASSET && InScene(m.go)); }
+		static void RunStarts() { foreach (MonoBehaviour m in Live()) if (m.awoken && !m.started) { m.started = true; Send(m, "Start"); } }
+		static void Broadcast(string msg) { foreach (MonoBehaviour m in Live()) if (m.started && !m.m_Destroyed && m.enabled && m.go.activeInHierarchy) Send(m, msg); }
+
+		internal static MethodInfo FindMethod(Type t, string name, int args)
+		{
+			string key = t.FullName + ":" + name + ":" + args;
+			MethodInfo m;
+			if (methods.TryGetValue(key, out m)) return m;
+			for (Type b = t; m == null && b != null && b.Assembly != engine; b = b.BaseType)
+				m = b.GetMethods(ALL).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args);
+			return methods[key] = m;
+		}
+
+		static void Send(MonoBehaviour m, string msg)
+		{
+			MethodInfo mi = FindMethod(m.GetType(), msg, 0);
+			if (mi == null) return;
+			try { if (mi.Invoke(m, BindingFlags.DoNotWrapExceptions, null, null, null) is IEnumerator e) StartRoutine(m, e, null); }
+			catch (Exception e) { LogError(e); }
+		}
+		static void LogError(Exception e)
+		{
+			string st = e.StackTrace ?? "";
+			int cut = st.IndexOf("   at System.Reflection.");
+			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + (cut > 0 ? st.Substring(0, cut).TrimEnd() : st));
+		}
+
+		// ---- activation ----
+		internal static void Wake(Component c)
+		{
+			var m = c as MonoBehaviour;
+			if (m == null || suspend > 0 || m.m_Destroyed || !m.go.activeInHierarchy || m.go.Scene == ASSET || !InScene(m.go)) return;
+			if (!m.awoken) { m.awoken = true; Send(m, "Awake"); }
+			if (!m.m_Destroyed && m.enabled && !m.enabledState && m.go.activeInHierarchy) { m.enabledState = true; Send(m, "OnEnable"); }
+		}
+		internal static void Activate(GameObject g) { foreach (GameObject x in g.Tree(false).ToList()) foreach (Component c in x.comps.ToList()) Wake(c); }
+		static void Deactivate(GameObject g) { foreach (GameObject x in g.Tree(true).ToList()) foreach (Component c in x.comps.ToList()) Disable(c as MonoBehaviour); }
+		static void Disable(MonoBehaviour m)
+		{
+			if (m == null) return;
+			StopRoutines(r => r.owner == m);
+			if (m.enabledState) { m.enabledState = false; Send(m, "OnDisable"); }
+		}
+		internal static void ActiveChanged(GameObject g, bool was)
+		{
+			bool now = g.activeInHierarchy;
+			if (now && !was) Activate(g); else if (was && !now) Deactivate(g);
+		}
+		internal static void EnabledChanged(MonoBehaviour m)
+		{
+			if (m.enabled) Wake(m);
+			else if (m.enabledState) { m.enabledState = false; Send(m, "OnDisable"); }
+		}
+
+		internal static void DestroyNow(Object o)
+		{
+			if ((object)o == null || o.m_Destroyed) return;
+			if (o is GameObject g)
+			{
+				var tree = g.Tree(true).ToList();
+				Deactivate(g);
+				if (g.tr.p != null) g.tr.p.kids.Remove(g.tr);
+				foreach (GameObject x in tree) foreach (Component c in x.comps.ToList()) End(c);
+				foreach (GameObject x in tree) x.m_Destroyed = true;
+			}
+			else if (o is Component c && !(c is Transform)) { Disable(c as MonoBehaviour); c.go.comps.Remove(c); End(c); }
+			else o.m_Destroyed = true;
+		}
+		static void End(Component c)
+		{
+			if (c.m_Destroyed) return;
+			if (c is MonoBehaviour m) { StopRoutines(r => r.owner == m); if (m.awoken) Send(m, "OnDestroy"); }
+			c.m_Destroyed = true;
+		}
+
+		// ---- scenes ----
+		internal static void LoadNow(int index, bool additive)
+		{
+			if (!additive) { foreach (GameObject g in objects.Where(x => !x.m_Destroyed && x.tr.p == null && x.sceneIdx != DDOL && x.sceneIdx != ASSET).ToList()) DestroyNow(g); loaded.Clear(); }
+			loadingScene = index;
+			if (!loaded.Contains(index)) loaded.Add(index);
+			lastLoaded = index;
+			if (!additive || activeScene < 0 || !loaded.Contains(activeScene)) activeScene = index;
+			suspend++;
+			Tuple<string, Action> b;
+			if (builders.TryGetValue(index, out b)) b.Item2();
+			var made = comps.Where(c => !c.m_Destroyed && c.go.Scene == index).ToList();
+			foreach (Component c in made) c.builderMade = true;
+			FillAll(made, made);
+			suspend--;
+			foreach (GameObject g in objects.Where(x => !x.m_Destroyed && x.tr.p == null && x.sceneIdx == index).ToList()) Activate(g);
+			loadingScene = -1;
+		}
+		internal static void UnloadNow(int index)
+		{
+			foreach (GameObject g in objects.Where(x => !x.m_Destroyed && x.tr.p == null && x.sceneIdx == index).ToList()) DestroyNow(g);
+			loaded.Remove(index);
+			if (activeScene == index) activeScene = loaded.Count > 0 ? loaded[0] : -1;
+		}
+
+		// ---- scene fill ----
+		internal static IEnumerable<FieldInfo> SerializedFields(Type t)
+		{
+			for (Type b = t; b != null && b.Assembly != engine; b = b.BaseType)
+				foreach (FieldInfo f in b.GetFields(ALL))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && !f.IsLiteral) yield return f;
+		}
+		static bool IsObj(Type t) { return typeof(Object).IsAssignableFrom(t); }
+		static Type ListElement(Type t) { return t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null; }
+
+		static void FillAll(List<Component> targets, List<Component> lookup)
+		{
+			foreach (Component c in targets) FillComponent(c, new List<Component> { c }, lookup);
+		}
+		static void FillComponent(Component c, List<Component> chain, List<Component> lookup)
+		{
+			if (c.GetType().Assembly == engine) return;
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			{
+				Type ft = f.FieldType, et = ListElement(ft);
+				object v = f.GetValue(c);
+				if (IsObj(ft)) { if (v == null) f.SetValue(c, Make(ft, f.Name, c, chain, lookup, true)); }
+				else if (v == null) f.SetValue(c, Empty(ft));
+				else if (et != null && IsObj(et))
+				{
+					var l = (IList)v;
+					for (int i = 0; i < l.Count; i++) if (l[i] == null) l[i] = Make(et, f.Name, c, chain, lookup, false);
+				}
+			}
+		}
+		// What Unity's serializer gives a null string, array or list field.
+		internal static object Empty(Type t)
+		{
+			if (t == typeof(string)) return "";
+			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+			return ListElement(t) != null ? Activator.CreateInstance(t) : null;
+		}
+		static Object Make(Type t, string name, Component owner, List<Component> chain, List<Component> lookup, bool link)
+		{
+			if (!typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject)) return Blank(t, name);
+			// Only the game's own script types link to the builder's objects (widgets like Image or AudioSource are many per scene);
+			// list elements are each made new; an ancestor in the chain is linked, never made again.
+			if (typeof(Component).IsAssignableFrom(t) && !typeof(Transform).IsAssignableFrom(t))
+			{
+				Component hit = (!link || t.Assembly == engine ? null : lookup.FirstOrDefault(x => !x.m_Destroyed && t.IsInstanceOfType(x))) ?? chain.LastOrDefault(t.IsInstanceOfType);
+				if (hit != null) return hit;
+			}
+			var g = new GameObject(name);
+			g.tr.SetParent(owner.transform, false);
+			if (t == typeof(GameObject)) return g;
+			if (typeof(Transform).IsAssignableFrom(t)) return g.tr;
+			Component nc = g.AddComponent(t);
+			chain.Add(nc);
+			FillComponent(nc, chain, lookup);
+			chain.RemoveAt(chain.Count - 1);
+			return nc;
+		}
+		internal static Object Blank(Type t, string name)
+		{
+			Object o = typeof(ScriptableObject).IsAssignableFrom(t) ? ScriptableObject.CreateInstance(t) : (Object)Activator.CreateInstance(t, true);
+			o.name = name;
+			return o;
+		}
+
+		// ---- Instantiate ----
+		internal static Object Copy(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		{
+			GameObject src = original as GameObject ?? (original as Component)?.go;
+			if (src == null) return original.Clone();
+			var map = new Dictionary<object, object>();
+			var pairs = new List<Component>();
+			suspend++;
+			foreach (GameObject s in src.Tree(true))
+			{
+				var g = new GameObject(s.name) { active = s.active, tag = s.tag, layer = s.layer };
+				map[s] = g;
+				foreach (Component c in s.comps.Where(x => !x.m_Destroyed))
+				{
+					map[c] = c is Transform ? g.tr : g.Attach(c.GetType());
+					pairs.Add(c);
+				}
+			}
+			Func<object, object> remap = v => v != null && map.ContainsKey(v) ? map[v] : v;
+			foreach (Component c in pairs)
+			{
+				var d = (Component)map[c];
+				if (c is Behaviour bc) ((Behaviour)d).enabled = bc.enabled;
+				for (Type b = c.GetType(); b != typeof(MonoBehaviour) && b != typeof(Behaviour) && b != typeof(Component); b = b.BaseType)
+					foreach (FieldInfo f in b.GetFields(ALL)) f.SetValue(d, CopyValue(f.GetValue(c), remap));
+			}
+			var root = (GameObject)map[src];
+			root.name = src.name + "(Clone)";
+			root.tr.p = null;
+			root.sceneIdx = CreationScene;
+			if (parent != null) { root.tr.p = parent; parent.kids.Add(root.tr); }
+			if (worldStays) root.tr.position = src.tr.position;
+			if (position.HasValue) { root.tr.position = position.Value; root.tr.rotation = rotation.Value; }
+			suspend--;
+			if (root.Scene != ASSET) Activate(root);
+			return (Object)map[original];
+		}
+		static object CopyValue(object v, Func<object, object> remap)
+		{
+			if (v is Object) return remap(v);
+			if (v is Events.UnityEventBase ev) return ev.CopyFor(remap);
+			if (v is IList l && ListElement(v.GetType()) is Type et && IsObj(et))
+			{
+				IList n = v is Array ? Array.CreateInstance(et, l.Count) : (IList)Activator.CreateInstance(v.GetType());
+				for (int i = 0; i < l.Count; i++) { if (n is Array) n[i] = remap(l[i]); else n.Add(remap(l[i])); }
+				return n;
+			}
+			return v;
+		}
+
+		// ---- coroutines ----
+		internal class Routine
+		{
+			internal MonoBehaviour owner; internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+			internal string method; internal object wait; internal double until; internal long stamp, id; internal bool done;
+			internal Coroutine handle;
+		}
+		internal static Coroutine StartRoutine(MonoBehaviour m, IEnumerator e, string method)
+		{
+			if (!m.go.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + m.name + "' is inactive!");
+				return null;
+			}
+			var r = new Routine { owner = m, method = method, id = ++routineIds };
+			r.handle = new Coroutine { r = r };
+			r.stack.Push(e);
+			routines.Add(r);
+			Step(r);
+			return r.handle;
+		}
+		internal static void StopRoutines(Func<Routine, bool> which) { foreach (Routine r in routines.Where(which).ToList()) { r.done = true; routines.Remove(r); } }
+		static void Resume(Func<Routine, bool> ready)
+		{
+			foreach (Routine r in routines.ToList())
+			{
+				if (r.done) continue;
+				if (r.owner.m_Destroyed || !r.owner.go.activeInHierarchy) { r.done = true; routines.Remove(r); continue; }
+				if (ready(r)) Step(r);
+			}
+		}
+		static void Step(Routine r)
+		{
+			while (!r.done)
+			{
+				IEnumerator top = r.stack.Peek();
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { LogError(e); more = false; r.stack.Clear(); }
+				if (r.done) return;
+				if (!more)
+				{
+					if (r.stack.Count > 0) r.stack.Pop();
+					if (r.stack.Count == 0) { r.done = true; routines.Remove(r); return; }
+					continue;
+				}
+				object y = top.Current;
+				if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
+				r.wait = y is YieldInstruction ? y : null;
+				r.stamp = stamp;
+				if (y is WaitForSeconds ws) r.until = Time.frame * 0.02 + ws.s;
+				return;
+			}
 		}
 	}
 }
