@@ -1,4 +1,4 @@
-// Bestiary, settings, sound, tutorial, tooltips and notices, DLC map prefab, feedback links (issue 8):
+// Bestiary, settings, sound, tutorial, tooltips and notices, feedback links (issue 8):
 // the panels start hidden as the scene holds them, the widgets the code reaches sit where the player
 // sees them, two-of-a-kind fields each get their own object, list sizes the code indexes.
 using System.Collections.Generic;
@@ -60,11 +60,6 @@ public static partial class Scenes
 		AdventureUIManager adventure = Object.FindObjectOfType<AdventureUIManager>();
 		foreach (SwipeCard card in adventure.GetComponentsInChildren<SwipeCard>(true)) card.gameObject.AddComponent<PopUpOnHover>();
 		foreach (CharacterCard card in adventure._postAdventurePanel.GetComponentsInChildren<CharacterCard>(true)) card.gameObject.AddComponent<PopUpOnHover>();
-
-		// The DLC map pack's map prefab (Data/DLC): it spawns only when a pack with its row is loaded.
-		WorldSwiping world = Object.FindObjectOfType<WorldSwiping>();
-		var maps = (List<GameObject>)typeof(WorldSwiping).GetField("myMaps", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(world);
-		maps.Add(MapPrefab("003", "301", "302"));
 	}
 
 	// The scene's own AudioManager (the menu's may still be loaded beside it): swipe sound lists.

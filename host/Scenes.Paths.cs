@@ -1,5 +1,5 @@
 // The world map, path and trophy room parts of the game scene: panels with the texts that show and
-// hide with them, the maps' titles an inspector sets, and the trophy shelf's element prefab.
+// hide with them, and the trophy shelf's element prefab.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,11 +7,8 @@ using TMPro;
 
 public static partial class Scenes
 {
-	static partial void PathParts(WorldSwiping world, PathPanelDisplay pathPanel)
+	static partial void PathParts(PathPanelDisplay pathPanel)
 	{
-		var maps = (List<GameObject>)typeof(WorldSwiping).GetField("myMaps", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(world);
-		foreach (GameObject map in maps) Set(map.GetComponent<WorldMap>(), "mapDifficulty", map.name == "Map001" ? "Easy" : "Hard");
-
 		MapAndPathSelection selection = Object.FindObjectOfType<MapAndPathSelection>();
 		Set(selection, "lockedPanelText", Child<TextMeshProUGUI>(Holder(selection, "LockedMapPanel"), "lockedPanelText"));
 

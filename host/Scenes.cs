@@ -61,7 +61,8 @@ public static partial class Scenes
 		Root<UIManager>(null, typeof(Canvas));
 		Root<MapAndPathSelection>();
 		WorldSwiping world = Root<WorldSwiping>();
-		Set(world, "myMaps", new List<GameObject> { MapPrefab("001", "101", "102"), MapPrefab("002", "201", "202") });
+		// The third is the map of the DLC pack in Data/DLC: it spawns only when the pack is loaded.
+		Set(world, "myMaps", new List<GameObject> { MapPrefab("001", "Easy", "101", "102"), MapPrefab("002", "Hard", "201", "202"), MapPrefab("003", "Hard", "301", "302") });
 		PathPanelDisplay pathPanel = Root<PathPanelDisplay>();
 		var pathDisplays = new List<PathDisplay>();
 		for (int i = 0; i < 2; i++) pathDisplays.Add(Child<PathDisplay>(pathPanel, "PathDisplay" + i, typeof(UnityEngine.UI.Button)));
@@ -87,14 +88,14 @@ public static partial class Scenes
 		Root<Bestiary>();
 		Root<TutorialManager>();
 		Root<ModalWindowManager>();
-		PathParts(world, pathPanel);
+		PathParts(pathPanel);
 		AdventureParts(adventure);
 		ExtraParts();
 	}
 
 	// The scene parts of each job group, where they need more than the roots above.
 	static partial void MenuParts(MainMenu menu);
-	static partial void PathParts(WorldSwiping world, PathPanelDisplay pathPanel);
+	static partial void PathParts(PathPanelDisplay pathPanel);
 	static partial void AdventureParts(AdventureUIManager adventure);
 	static partial void ExtraParts();
 	// What a developer drags into the inspector of a tool dropped into the scene (`add`).
@@ -108,12 +109,13 @@ public static partial class Scenes
 		return panel;
 	}
 
-	// A world map as its prefab holds it: the map's id and its paths, each with three primary nodes on splines.
-	static GameObject MapPrefab(string mapID, params string[] pathIDs)
+	// A world map as its prefab holds it: the map's id, its title and its paths, each with three primary nodes on splines.
+	static GameObject MapPrefab(string mapID, string difficulty, params string[] pathIDs)
 	{
 		GameObject prefab = EngineHost.CreatePrefab("Map" + mapID, typeof(WorldMap));
 		WorldMap map = prefab.GetComponent<WorldMap>();
 		Set(map, "mapID", mapID);
+		Set(map, "mapDifficulty", difficulty);
 		foreach (string pathID in pathIDs)
 		{
 			PathMap path = Child<PathMap>(map, "Path" + pathID);
