@@ -1,6 +1,5 @@
 // The world map, path and trophy room parts of the game scene: panels with the texts that show and
 // hide with them, and the trophy shelf's element prefab.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
