@@ -2,7 +2,6 @@
 // the panels start hidden as the scene holds them, the widgets the code reaches sit where the player
 // sees them, two-of-a-kind fields each get their own object, list sizes the code indexes.
 using System.Collections.Generic;
-using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +10,7 @@ public static partial class Scenes
 {
 	static partial void MenuParts(MainMenu menu)
 	{
-		SettingsWindow settings = Object.FindObjectOfType<SettingsWindow>();
+		SettingsWindow settings = Made<SettingsWindow>();
 		Image background = Child<Image>(settings, "SettingsBackground");
 		Image audio = Child<Image>(background, "AudioSettings");
 		Set(settings, "SettingsBackground", background);
@@ -38,7 +37,7 @@ public static partial class Scenes
 	static partial void ExtraParts()
 	{
 		SoundParts();
-		BestiaryParts(Object.FindObjectOfType<Bestiary>());
+		BestiaryParts(Made<Bestiary>());
 		TutorialParts(Object.FindObjectOfType<TutorialManager>());
 
 		NotificationManager notices = Object.FindObjectOfType<NotificationManager>();
@@ -65,7 +64,7 @@ public static partial class Scenes
 	// The scene's own AudioManager (the menu's may still be loaded beside it): swipe sound lists.
 	static void SoundParts()
 	{
-		Component sound = EngineHost.ActiveComponents(typeof(AudioManager)).Last();
+		AudioManager sound = Made<AudioManager>();
 		Set(sound, "rightSwipeSounds", new List<AudioClip> { null, null });
 		Set(sound, "leftSwipeSounds", new List<AudioClip> { null, null });
 	}

@@ -3,6 +3,7 @@
 // sizes, which object a panel's RectTransform is, the widgets beside a script).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -26,6 +27,12 @@ public static partial class Scenes
 		go.transform.SetParent(parent.transform, false);
 		foreach (Type t in with) go.AddComponent(t);
 		return go.AddComponent<T>();
+	}
+
+	// The builder's own object of a type, not an older one that DontDestroyOnLoad kept from the scene before.
+	static T Made<T>() where T : Component
+	{
+		return (T)EngineHost.ActiveComponents(typeof(T)).Last();
 	}
 
 	// A field the inspector sets, private or not.

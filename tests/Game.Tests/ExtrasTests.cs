@@ -7,10 +7,11 @@ using Xunit;
 public class ExtrasTests
 {
 	[Fact]
-	public void BestiaryShowsTheChosenTrait()
+	public void BestiaryShowsTheChosenTraitAlsoAfterTheGameSceneReloads()
 	{
 		Play.NewSaveFolder();
-		string shown = Play.Acts("MainMenu.StartNewGame 1", "Bestiary.togglePanel", "TraitButton#2.SelectButton", "screen");
+		// The bestiary outlives the scene (DontDestroyOnLoad): the one kept is the one shown.
+		string shown = Play.Acts("MainMenu.StartNewGame 1", "UIManager.ReturnToWorldSelect", "Bestiary.togglePanel", "TraitButton#2.SelectButton", "screen");
 		Assert.Contains("traitShortHandName: Fearless", shown);
 		Assert.Contains("traitShorthand: Jumpy", shown);
 	}
