@@ -31,7 +31,6 @@ namespace Steamworks
 	{
 		internal static Dictionary<string, int> stats = new Dictionary<string, int>();
 		public static bool SetStat(string pchName, int nData) { if (!SteamManager.Initialized) return false; stats[pchName] = nData; return true; }
-		public static bool GetStat(string pchName, out int pData) { return stats.TryGetValue(pchName, out pData); }
 		public static bool StoreStats() { return SteamManager.Initialized; }
 	}
 

@@ -46,9 +46,7 @@ public class DevToolTests
 		Assert.DoesNotContain("Player", shown);
 		shown = Play.Acts(() => SteamManager.SetInitializedForTest(true), "add SteamManager", "add testingSteam");
 		Assert.Single(Regex.Matches(shown, "^Player$", RegexOptions.Multiline));
-		int stat;
-		Assert.True(Steamworks.SteamUserStats.GetStat("stat_3", out stat));
-		Assert.Equal(1, stat);
+		Assert.Equal(1, Steamworks.SteamUserStats.stats["stat_3"]);
 	}
 
 	[Fact]
