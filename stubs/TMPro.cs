@@ -37,6 +37,5 @@ namespace TMPro
 		}
 		public void AddOptions(List<string> options) { this.options.AddRange(options.Select(o => new OptionData(o))); }
 		public void ClearOptions() { options.Clear(); v = 0; }
-		public void RefreshShownValue() { }
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		internal List<Delegate> calls = new List<Delegate>();
-		public void RemoveAllListeners() { calls.Clear(); }
 		// Instantiate: the copy gets its own listener list, re-pointed at the copied objects.
 		internal UnityEventBase CopyFor(Func<object, object> remap)
 		{

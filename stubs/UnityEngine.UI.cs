@@ -23,7 +23,6 @@ namespace UnityEngine.UI
 	public class Selectable : UIBehaviour
 	{
 		public enum Transition { None, ColorTint, SpriteSwap, Animation }
-		public bool interactable { get; set; } = true;
 		public Transition transition { get; set; } = Transition.ColorTint;
 		public Image image { get { return GetComponent<Image>(); } }
 	}
@@ -31,8 +30,6 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(Image))]
 	public class Button : Selectable
 	{
-		public class ButtonClickedEvent : UnityEvent { }
-		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 	}
 	public class Slider : Selectable
 	{

@@ -134,7 +134,6 @@ namespace UnityEngine
 		public static Color operator *(Color a, float d) { return new Color(a.r * d, a.g * d, a.b * d, a.a * d); }
 		public static bool operator ==(Color a, Color b) { Color d = a - b; return d.r * d.r + d.g * d.g + d.b * d.b + d.a * d.a < 9.99999944E-11f; }
 		public static bool operator !=(Color a, Color b) { return !(a == b); }
-		public static Color Lerp(Color a, Color b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		public override bool Equals(object o) { return o is Color c && r == c.r && g == c.g && b == c.b && a == c.a; }
 		public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ (a.GetHashCode() >> 1); }
 		public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
@@ -210,8 +209,6 @@ namespace UnityEngine
 		internal static int frame;
 		public static float time { get { return frame * 0.02f; } }
 		public static float deltaTime { get { return 0.02f; } }
-		public static float fixedDeltaTime { get { return 0.02f; } }
-		public static float timeScale { get; set; } = 1;
 	}
 
 	public static class Debug
@@ -284,12 +281,9 @@ namespace UnityEngine
 		static T Get<T>(string key, T def) { object v; return Prefs.TryGetValue(key, out v) && v is T ? (T)v : def; }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
 		public static void Save()
 		{
 			var sb = new StringBuilder();
@@ -360,8 +354,6 @@ namespace UnityEngine
 		Color32[] px;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; px = new Color32[width * height]; }
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
-		public void SetPixel(int x, int y, Color c) { px[y * width + x] = c; }
-		public Color GetPixel(int x, int y) { return px[y * width + x]; }
 		// Nothing is rendered: the read region becomes blank (transparent black).
 		public void ReadPixels(Rect source, int destX, int destY)
 		{
@@ -369,7 +361,6 @@ namespace UnityEngine
 				for (int x = 0; x < (int)source.width; x++)
 					if (x + destX < width && y + destY < height) px[(y + destY) * width + x + destX] = default(Color32);
 		}
-		public void Apply() { }
 		public byte[] EncodeToPNG()
 		{
 			var raw = new MemoryStream();
@@ -407,7 +398,6 @@ namespace UnityEngine
 			return new AssetBundle { name = Path.GetFileNameWithoutExtension(path), scenes = System.IO.File.ReadAllLines(path).Where(l => l.Trim() != "").ToArray() };
 		}
 		public string[] GetAllScenePaths() { return (string[])scenes.Clone(); }
-		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 
 	public static class Resources
@@ -473,7 +463,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { if (obj) EngineHost.toDestroy.Add(obj); }
 		public static void Destroy(Object obj, float t) { Destroy(obj); }
-		public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
@@ -514,7 +503,6 @@ namespace UnityEngine
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (tr.p == null || tr.p.go.activeInHierarchy); } }
 		internal int Scene { get { return tr.root.go.sceneIdx; } }
-		public bool CompareTag(string t) { return tag == t; }
 		public void SetActive(bool value)
 		{
 			if (value == active) return;
@@ -583,8 +571,6 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Transform parent { get { return p; } set { SetParent(value, true); } }
 		public Transform root { get { return p == null ? this : p.root; } }
-		public int childCount { get { return kids.Count; } }
-		public Transform GetChild(int index) { return kids[index]; }
 		public Transform Find(string n) { return kids.FirstOrDefault(k => k.name == n); }
 		public IEnumerator GetEnumerator() { return kids.ToList().GetEnumerator(); }
 		public Vector3 position { get { return p == null ? localPosition : p.position + localPosition; } set { localPosition = p == null ? value : value - p.position; } }
@@ -593,7 +579,6 @@ namespace UnityEngine
 			get { return p == null ? localRotation : p.rotation * localRotation; }
 			set { Quaternion q = p == null ? Quaternion.identity : p.rotation; localRotation = new Quaternion(-q.x, -q.y, -q.z, q.w) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
@@ -649,9 +634,6 @@ namespace UnityEngine
 			var m = EngineHost.FindMethod(GetType(), methodName, value == null ? 0 : 1);
 			return EngineHost.StartRoutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), methodName);
 		}
-		public void StopCoroutine(IEnumerator routine) { EngineHost.StopRoutines(r => r.owner == this && r.stack.Count > 0 && r.stack.Last() == routine); }
-		public void StopCoroutine(Coroutine routine) { EngineHost.StopRoutines(r => r.owner == this && routine != null && r == routine.r); }
-		public void StopCoroutine(string methodName) { EngineHost.StopRoutines(r => r.owner == this && r.method == methodName); }
 		public void StopAllCoroutines() { EngineHost.StopRoutines(r => r.owner == this); }
 	}
 
@@ -669,8 +651,6 @@ namespace UnityEngine
 		public RenderTexture targetTexture { get; set; }
 		public void Render() { }
 		public Ray ScreenPointToRay(Vector3 pos) { return new Ray(transform.position + pos, transform.forward); }
-		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 	}
 
 	public class Canvas : Behaviour { public Camera worldCamera { get; set; } }
@@ -681,7 +661,6 @@ namespace UnityEngine
 		public float volume { get; set; } = 1;
 		public float pitch { get; set; } = 1;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
@@ -773,7 +752,7 @@ namespace UnityEngine
 			Resources.loaded.Clear();
 			activeScene = loadingScene = lastLoaded = -1; suspend = 0;
 			stamp = frameStamp = fixedStamp = eofStamp = routineIds = idleMark = 0;
-			Time.frame = 0; Time.timeScale = 1; Input.Reset(); PlayerPrefs.cache = null; QuitRequested = false;
+			Time.frame = 0; Input.Reset(); PlayerPrefs.cache = null; QuitRequested = false;
 			Screen.w = 1920; Screen.h = 1080; Screen.full = true; QualitySettings.vSyncCount = 1; Application.targetFrameRate = -1;
 			Random.rng = new System.Random();
 			SteamManager.SetInitializedForTest(false); Steamworks.SteamApps.installed.Clear(); Steamworks.SteamUserStats.stats.Clear();
