@@ -112,9 +112,8 @@ public class PathManager
     {
         currentLocation = 0;
         curTier = 1;
-        // Gold is always reset with the medium difficulty value, whatever difficulty the player
-        // chose.
-        gm.getPlayer.getSetGold = Common.GameDifficultyValues.getStartingGold(GameDifficulty.medium);
+        // Gold is reset to the starting gold of the difficulty the player chose.
+        gm.getPlayer.getSetGold = Common.GameDifficultyValues.getStartingGold(gm.getPlayer.getGameDifficulty);
         gm.getPlayer.getFriend = null;
         gm.getTavern = new Tavern();
         gm.getPlayer.getSetTier = 1;

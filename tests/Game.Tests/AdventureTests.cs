@@ -176,6 +176,7 @@ public class AdventureTests
 		Assert.False(gameOver.activeSelf);
 		Assert.Equal(0, GameManager.Instance.getCurPath.getCurrentLocation);
 		Assert.True(On<QuestPanel>(), "the path's first adventure again");
+		Assert.Equal(500, Gold); // the starting gold of the game's difficulty, hard
 		Assert.Contains(player.Costs, c => c[0] == 150);
 		Assert.Contains(player.Costs, c => c[0] == 40);
 		Assert.All(player.Costs, c => Assert.Equal(c[0], c[1]));
