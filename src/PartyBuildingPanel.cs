@@ -202,9 +202,7 @@ public class PartyBuildingPanel : UIPanel
                 }
                 else
                 {
-                    // The upper bound of the integer Random.Range is excluded, so the last blurb
-                    // is never drawn.
-                    curBlurb = blurbs[Random.Range(0, blurbs.Length - 1)];
+                    curBlurb = blurbs[Random.Range(0, blurbs.Length)];
                 }
                 myNoMatchBubble.Init(curBlurb);
                 myNoMatchBubble.gameObject.SetActive(true);
