@@ -60,7 +60,7 @@ public class GameManager : MonoBehaviour
         myQuestManager = new QuestManager();
         myPool = new ImagePoolHolder(myCharacterManager.getAttPool.getRaces, myQuestManager.getQuestData.getLocations);
         myCharacterManager.BuildCharacterPool();
-        mySave.getTraitSaveData(this);
+        // The bestiary creates the save's trait data, which the first quest's results update.
         Bestiary.Instance.Init(mySave, this);
         myAdventure = new Adventure(this);
 
