@@ -89,12 +89,6 @@ public static partial class Scenes
 		Set(colors, "emojiMissle", EngineHost.CreatePrefab("EmojiMissle", typeof(SpriteRenderer)));
 		colors.positiveSprites.Add(null);
 		colors.negativeSprites.Add(null);
-
-		// The HUD's friend card is a CharacterCard too: give it its own, or the fill links it to one above.
-		UIManager ui = Object.FindObjectOfType<UIManager>();
-		PlayerStatsUIManager stats = Object.FindObjectOfType<PlayerStatsUIManager>() ?? Child<PlayerStatsUIManager>(ui, "myPlayerStatsUIManager");
-		if (stats.GetType().GetField("friendCard", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(stats) == null)
-			Set(stats, "friendCard", Child<CharacterCard>(stats, "friendCard"));
 	}
 
 	// A swipe card on the card it moves, reporting to the panel; drag distances as the inspector sets them.

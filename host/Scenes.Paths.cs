@@ -25,6 +25,8 @@ public static partial class Scenes
 		Transform book = Holder(stats, "storyBookPanel");
 		Set(stats, "storyText", Child<TextMeshProUGUI>(book, "storyBook"));
 		book.gameObject.SetActive(false); // opens when a node is finished
+		// The HUD's friend card is a CharacterCard too: give it its own, or the fill links it to a panel's card.
+		Set(stats, "friendCard", Child<CharacterCard>(stats, "friendCard"));
 
 		EndOfPath end = Object.FindObjectOfType<EndOfPath>();
 		Component endPanel = Holder(end, "endOfPathPanel");
