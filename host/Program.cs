@@ -101,6 +101,7 @@ public static class Program
 	{
 		int dot = w[0].LastIndexOf('.');
 		Component c = Find(w[0].Substring(0, dot));
+		if (c is DLCManager) throw new Exception("no widget is bound to DLCManager");
 		MethodInfo m = c.GetType().GetMethods().First(x => x.Name == w[0].Substring(dot + 1) && x.GetParameters().Length == w.Length - 1);
 		object[] args = m.GetParameters().Select((p, i) => Arg(p.ParameterType, w[i + 1])).ToArray();
 		m.Invoke(c, args);

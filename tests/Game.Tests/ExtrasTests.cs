@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Steamworks;
 using UnityEngine;
 using Xunit;
@@ -79,6 +80,11 @@ public class ExtrasTests
 		string[] acts = { "MainMenu.StartNewGame 1", "WorldSwiping.SwipeWorldRight", "WorldSwiping.SwipeWorldRight", "screen", "MapAndPathSelection.UnlockMap", "PathDisplay#1.ChoosePath", "wait 2", "screen" };
 		Play.NewSaveFolder();
 		Assert.DoesNotContain("The Sunken Coast", Play.Acts(acts));
+		// The editor's path is no widget's: the host's input can't reach it.
+		Play.NewSaveFolder();
+		string refused = Play.Acts(new[] { acts[0], "DLCManager.CreateDLCobjectsInEditor", "UIManager.ReturnToWorldSelect" }.Concat(acts.Skip(1)).ToArray());
+		Assert.Contains("! DLCManager.CreateDLCobjectsInEditor", refused);
+		Assert.DoesNotContain("The Sunken Coast", refused);
 		// Steam runs and owns the pack that ships in Data/DLC: the test's own call, after the program's reset.
 		string shown = Play.Acts(() => { SteamManager.SetInitializedForTest(true); SteamApps.SetDlcInstalledForTest(new AppId_t(700100), true); }, acts);
 		Assert.Contains("Loading DLC map pack with ID of 700100", shown);
