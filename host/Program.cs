@@ -47,7 +47,11 @@ public static class Program
 					if (!string.IsNullOrEmpty(((UnityEngine.UI.Text)c).text)) output.WriteLine(c.name + ": " + ((UnityEngine.UI.Text)c).text);
 				return;
 			case "key":
-				EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+				EngineHost.PressKey(Key(w[1]));
+				break;
+			case "scroll":
+				EngineHost.SetMouse(Input.mousePosition, false, 0, float.Parse(w[1]));
+				if (w.Length > 2) EngineHost.PressKey(Key(w[2]));
 				break;
 			case "add":
 				GameObject go = new GameObject(w[1]);
@@ -56,7 +60,7 @@ public static class Program
 				// `field=value` words: what the developer types into the tool's inspector (a number sizes an array; the fill makes its items).
 				foreach (string[] kv in w.Skip(2).Select(a => a.Split('=', 2)))
 				{
-					FieldInfo f = tool.GetType().GetField(kv[0]);
+					FieldInfo f = Scenes.Field(tool.GetType(), kv[0]);
 					f.SetValue(tool, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), int.Parse(kv[1])) : Arg(f.FieldType, kv[1]));
 				}
 				Scenes.ToolParts(tool);
@@ -72,7 +76,7 @@ public static class Program
 				}
 				break;
 			case "drag":
-				Drag(Find(w[1]).gameObject, float.Parse(w[2]), float.Parse(w[3]));
+				Drag(Find(w[1]).gameObject, float.Parse(w[2]), float.Parse(w[3]), w.Length > 4 ? Key(w[4]) : KeyCode.None, w.Length > 5 ? int.Parse(w[5]) : 0);
 				break;
 			default:
 				Call(w);
@@ -81,19 +85,23 @@ public static class Program
 		EngineHost.RunUntilIdle(Bound);
 	}
 
-	// Pointer down on the object, the mouse moved by (dx, dy) over a few frames, then released.
-	static void Drag(GameObject target, float dx, float dy)
+	// Pointer down on the object with the given mouse button, the mouse moved by (dx, dy) over a few frames
+	// with the key held, then released. The mouse rests at the start for a frame first, so the move is all it reads.
+	static void Drag(GameObject target, float dx, float dy, KeyCode key, int button)
 	{
 		Vector3 start = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
-		EngineHost.SetMouse(start, true);
+		EngineHost.SetMouse(start, false);
+		EngineHost.Frame();
+		EngineHost.SetMouse(start, true, button);
 		foreach (var h in target.GetComponents<Component>().OfType<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData(null));
 		for (int i = 1; i <= 5; i++)
 		{
-			EngineHost.SetMouse(start + new Vector3(dx, dy, 0) * (i / 5f), true);
+			EngineHost.SetMouse(start + new Vector3(dx, dy, 0) * (i / 5f), true, button);
+			EngineHost.PressKey(key);
 			EngineHost.Frame();
 		}
 		foreach (var h in target.GetComponents<Component>().OfType<IPointerUpHandler>()) h.OnPointerUp(new PointerEventData(null));
-		EngineHost.SetMouse(start + new Vector3(dx, dy, 0), false);
+		EngineHost.SetMouse(start + new Vector3(dx, dy, 0), false, button);
 	}
 
 	// `Type.Method args`: the public method a button, slider or dropdown event is bound to.
@@ -110,8 +118,15 @@ public static class Program
 	static object Arg(Type t, string s)
 	{
 		if (typeof(Component).IsAssignableFrom(t)) return Find(s);
+		if (t == typeof(GameObject)) return Find(s).gameObject;
+		if (t == typeof(System.Collections.Generic.List<string>)) return s.Split(',').ToList();
 		if (t.IsEnum) return Enum.Parse(t, s);
 		return Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	static KeyCode Key(string name)
+	{
+		return (KeyCode)Enum.Parse(typeof(KeyCode), name);
 	}
 
 	// `Type` or `Type#n`: the first (or n-th, from 0) active component of that type.

@@ -38,10 +38,15 @@ public static partial class Scenes
 	// A field the inspector sets, private or not.
 	static void Set(object target, string field, object value)
 	{
-		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		Field(target.GetType(), field).SetValue(target, value);
+	}
+
+	public static System.Reflection.FieldInfo Field(Type type, string field)
+	{
+		for (Type t = type; t != null; t = t.BaseType)
 		{
 			var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-			if (f != null) { f.SetValue(target, value); return; }
+			if (f != null) return f;
 		}
 		throw new ArgumentException(field);
 	}

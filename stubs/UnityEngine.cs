@@ -310,21 +310,23 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> pending = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>();
 		internal static Vector3 pos, lastPos, delta;
 		internal static bool held, lastHeld, down, up;
+		internal static int button;
+		internal static float scroll;
 		public static Vector3 mousePosition { get { return pos; } }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKey(string name) { KeyCode k; return Enum.TryParse(name, true, out k) && keys.Contains(k); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static float GetAxis(string axisName) { return axisName == "Mouse X" ? delta.x * 0.1f : axisName == "Mouse Y" ? delta.y * 0.1f : 0; }
+		public static bool GetMouseButton(int button) { return button == Input.button && held; }
+		public static bool GetMouseButtonDown(int button) { return button == Input.button && down; }
+		public static bool GetMouseButtonUp(int button) { return button == Input.button && up; }
+		public static float GetAxis(string axisName) { return axisName == "Mouse X" ? delta.x * 0.1f : axisName == "Mouse Y" ? delta.y * 0.1f : axisName == "Mouse ScrollWheel" ? scroll : 0; }
 		internal static void BeginFrame()
 		{
 			keys.Clear(); keys.UnionWith(pending); pending.Clear();
 			down = held && !lastHeld; up = !held && lastHeld; delta = pos - lastPos;
 		}
-		internal static void EndFrame() { keys.Clear(); down = up = false; lastHeld = held; lastPos = pos; delta = Vector3.zero; }
-		internal static void Reset() { pending.Clear(); keys.Clear(); pos = lastPos = delta = Vector3.zero; held = lastHeld = down = up = false; }
+		internal static void EndFrame() { keys.Clear(); down = up = false; lastHeld = held; lastPos = pos; delta = Vector3.zero; scroll = 0; }
+		internal static void Reset() { pending.Clear(); keys.Clear(); pos = lastPos = delta = Vector3.zero; held = lastHeld = down = up = false; button = 0; scroll = 0; }
 	}
 
 	// ---- assets ----
@@ -780,7 +782,7 @@ namespace UnityEngine
 		}
 
 		public static void PressKey(KeyCode k) { Input.pending.Add(k); }
-		public static void SetMouse(Vector3 position, bool buttonHeld) { Input.pos = position; Input.held = buttonHeld; }
+		public static void SetMouse(Vector3 position, bool buttonHeld, int button = 0, float scroll = 0) { Input.pos = position; Input.held = buttonHeld; Input.button = button; Input.scroll = scroll; }
 
 		public static List<Component> ActiveComponents(Type t)
 		{

@@ -53,11 +53,34 @@ public class DevToolTests
 	public void FrameLoopToolsRunWithoutFaults()
 	{
 		Play.NewSaveFolder();
-		string shown = Play.Acts("MainMenu.StartNewGame 1", "add SelfieCam", "add RollDie", "RollDie.SpinDie", "add ChangeColorOnClick",
+		string shown = Play.Acts("MainMenu.StartNewGame 1", "add SelfieCam LookOBJ=PathMapNode#1", "add RollDie", "RollDie.SpinDie", "add ChangeColorOnClick",
 			"ChangeColorOnClick.ChangeColor", "add GlowingQuestBoard", "add PulsingObject", "add ScrollBarBehavior", "wait 10");
 		Assert.DoesNotContain("Exception", shown);
 		Assert.DoesNotContain("! ", shown);
 		Assert.True(Object.FindObjectOfType<PulsingObject>().transform.localScale.x > 1.1f);
+		// The selfie camera faces the object its inspector was given.
+		Transform cam = Object.FindObjectOfType<SelfieCam>().transform, node = EngineHost.ActiveComponents(typeof(PathMapNode))[1].transform;
+		Assert.Equal(Quaternion.LookRotation(node.position - cam.position), cam.rotation);
+	}
+
+	[Fact]
+	public void TheCameraRigTurnsOnALeftAltDragAndZoomsOnAScroll()
+	{
+		Play.NewSaveFolder();
+		Play.Acts("add InGameCamera", "drag InGameCamera 100 0 LeftAlt", "scroll 0.5");
+		InGameCamera rig = Object.FindObjectOfType<InGameCamera>();
+		Assert.Equal(350, rig.transform.rotation.eulerAngles.y, 3);
+		Assert.Equal(5, rig.zoom.transform.localPosition.z, 3);
+	}
+
+	[Fact]
+	public void RecruitsTakeTheChannelNamesGiven()
+	{
+		Play.NewSaveFolder();
+		// The names join a game that starts while the menu scene, where the tool was dropped, still stands.
+		Play.Acts("add GetTwitchChannelNames channelNames=Ann,Bob,Cid", "MainMenu.StartContinueGame");
+		var names = Object.FindObjectOfType<GameManager>().getCharacterManager.getCharPool.getCharacters.Select(c => c.getName);
+		Assert.Equal(2, names.Count(n => n == "Ann" || n == "Bob" || n == "Cid"));
 	}
 
 	[Fact]
