@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Logs the game's behaviour and errors in one place. Callers never null-check Instance, so one is
-/// made when the scene has none.
+/// Logs the game's behaviour and errors in one place.
 /// </summary>
 public class CustomDebugger : MonoBehaviour
 {
@@ -15,10 +14,6 @@ public class CustomDebugger : MonoBehaviour
             if (_customDebugger == null)
             {
                 _customDebugger = FindObjectOfType<CustomDebugger>();
-                if (_customDebugger == null)
-                {
-                    _customDebugger = new GameObject().AddComponent<CustomDebugger>();
-                }
             }
             return _customDebugger;
         }

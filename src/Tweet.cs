@@ -7,7 +7,13 @@ public enum TweetType
     forkIntro,
     forkLeft,
     forkRight,
-    encounter, positiveTrait, negativeTrait, positivePref, negativePref, positiveEncounter, negativeEncounter,
+    encounter,
+    positiveTrait,
+    negativeTrait,
+    positivePref,
+    negativePref,
+    positiveEncounter,
+    negativeEncounter,
     endWin,
     EndLoss
 

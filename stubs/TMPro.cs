@@ -9,14 +9,12 @@ namespace TMPro
 {
 	public enum TextAlignmentOptions { TopLeft = 257, Top = 258, Left = 513, Center = 514, Right = 516, Justified = 520 }
 	public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4, LowerCase = 8, UpperCase = 16, SmallCaps = 32, Strikethrough = 64 }
-	public class TMP_FontAsset : Object { }
 
 	public class TMP_Text : MaskableGraphic
 	{
 		public string text { get; set; } = "";
 		public float fontSize { get; set; } = 36;
 		public bool enableAutoSizing { get; set; }
-		public TMP_FontAsset font { get; set; }
 		public FontStyles fontStyle { get; set; }
 		public TextAlignmentOptions alignment { get; set; } = TextAlignmentOptions.TopLeft;
 	}

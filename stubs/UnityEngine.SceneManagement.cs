@@ -17,8 +17,6 @@ namespace UnityEngine.SceneManagement
 	{
 		int handle;
 		internal Scene(int index) { handle = EngineHost.loaded.Contains(index) ? index + 1 : 0; }
-		public int buildIndex { get { return handle - 1; } }
-		public string name { get { return EngineHost.SceneName(handle - 1); } }
 		public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
 		public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
 		public override bool Equals(object o) { return o is Scene s && s.handle == handle; }

@@ -40,9 +40,7 @@ namespace UnityEngine.UI
 	}
 	public class Scrollbar : Selectable
 	{
-		public class ScrollEvent : UnityEvent<float> { }
 		float v;
-		public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
-		public float value { get { return v; } set { float n = Mathf.Clamp01(value); if (n != v) { v = n; onValueChanged.Invoke(v); } } }
+		public float value { get { return v; } set { v = Mathf.Clamp01(value); } }
 	}
 }

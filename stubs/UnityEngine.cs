@@ -159,8 +159,7 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		public Vector3 origin, direction;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Ray(Vector3 origin, Vector3 direction) { }
 	}
 
 	public struct RaycastHit { public Vector3 point; public Transform transform; }
@@ -197,17 +196,15 @@ namespace UnityEngine
 	public static class Random
 	{
 		internal static System.Random rng = new System.Random();
-		public static void InitState(int seed) { rng = new System.Random(seed); }
+		internal static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		static float Unit() { return (float)(rng.Next() / (double)(int.MaxValue - 1)); }
 		public static float Range(float min, float max) { return min + Unit() * (max - min); }
-		public static float value { get { return Unit(); } }
 	}
 
 	public static class Time
 	{
 		internal static int frame;
-		public static float time { get { return frame * 0.02f; } }
 		public static float deltaTime { get { return 0.02f; } }
 	}
 
@@ -239,16 +236,12 @@ namespace UnityEngine
 		public static void OpenURL(string url) { EngineHost.LogSink?.Invoke("OpenURL: " + url); }
 	}
 
-	public struct Resolution { public int width, height, refreshRate; }
-
 	public static class Screen
 	{
 		internal static int w = 1920, h = 1080; internal static bool full = true;
 		public static int width { get { return w; } }
 		public static int height { get { return h; } }
 		public static bool fullScreen { get { return full; } set { full = value; } }
-		public static Resolution currentResolution { get { return new Resolution { width = w, height = h, refreshRate = 60 }; } }
-		public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
 		public static void SetResolution(int width, int height, bool fullscreen) { w = width; h = height; full = fullscreen; }
 	}
 
@@ -283,7 +276,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void Save()
 		{
 			var sb = new StringBuilder();
@@ -472,7 +464,7 @@ namespace UnityEngine
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return EngineHost.ActiveComponents(type).FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return EngineHost.ActiveComponents(typeof(T)).Cast<T>().ToArray(); }
+		internal static T[] FindObjectsOfType<T>() where T : Object { return EngineHost.ActiveComponents(typeof(T)).Cast<T>().ToArray(); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)EngineHost.Copy(original, null, false, null, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)EngineHost.Copy(original, parent, false, null, null); }
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)EngineHost.Copy(original, parent, worldPositionStays, null, null); }
@@ -558,8 +550,6 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return go.GetComponent(t); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 	}
@@ -661,16 +651,12 @@ namespace UnityEngine
 	{
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
-		public float pitch { get; set; } = 1;
-		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
+		internal bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get; set; }
 		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
 	}
@@ -761,7 +747,6 @@ namespace UnityEngine
 		}
 
 		public static void RegisterScene(int buildIndex, string name, Action build) { builders[buildIndex] = Tuple.Create(name, build); }
-		internal static string SceneName(int index) { Tuple<string, Action> b; return builders.TryGetValue(index, out b) ? b.Item1 : ""; }
 
 		public static GameObject CreatePrefab(string name, params Type[] components)
 		{
