@@ -31,7 +31,14 @@ public static partial class Scenes
 		Set(party, "myQuestCard", Child<QuestCard>(party, "myQuestCard"));
 		Set(party, "friendCard", Child<CharacterCard>(party, "friendCard", typeof(Button)));
 		Set(party, "InvitedCharacters", new List<CharacterCard> { null, null, null, null });
-		Set(party, "catFishImages", new List<CatfishCard> { null, null, null, null });
+		// Each catfish card's splat overlay plays the liar sound: its animation event calls PlayCatFishSplash.
+		var catfish = new List<CatfishCard>();
+		for (int i = 0; i < 4; i++)
+		{
+			catfish.Add(Child<CatfishCard>(party, "catFishImages"));
+			Set(catfish[i], "Overlay", Child<PlayCatFishSplash>(catfish[i], "Overlay").gameObject);
+		}
+		Set(party, "catFishImages", catfish);
 
 		AdventurePanel feed = adventure._adventurePanel;
 		Set(feed, "myQuestCard", Child<QuestCard>(feed, "myQuestCard"));
@@ -75,7 +82,8 @@ public static partial class Scenes
 		var cards = new List<CharacterCard>();
 		for (int i = 0; i < 5; i++) cards.Add(Child<CharacterCard>(post, "Invited" + i, typeof(Button)));
 		Set(post, "invitedCharacters", cards);
-		Set(post, "friendSuccessChanceRoll", new List<TMPro.TextMeshProUGUI> { null, null, null, null, null });
+		// Each friend chance sits on its card and hides with it.
+		Set(post, "friendSuccessChanceRoll", cards.ConvertAll(c => Child<TMPro.TextMeshProUGUI>(c, "friendSuccessChanceRoll")));
 		GameObject bribe = Child<Transform>(post, "bribePanel").gameObject;
 		Set(post, "bribePanel", bribe);
 		Set(post, "bribeCostText", Child<TMPro.TextMeshProUGUI>(bribe.transform, "bribeCostText"));

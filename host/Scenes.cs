@@ -68,13 +68,14 @@ public static partial class Scenes
 		Root<TrophySceneCamera>(null, typeof(Camera));
 		Root<AudioManager>();
 		Root<CustomDebugger>();
+		Root<AchievementChecker>();
 		Root<ColorLibrary>();
 		Root<GameManager>();
 		Root<UIManager>(null, typeof(Canvas));
 		Root<MapAndPathSelection>();
 		WorldSwiping world = Root<WorldSwiping>();
 		// The third is the map of the DLC pack in Data/DLC: it spawns only when the pack is loaded.
-		Set(world, "myMaps", new List<GameObject> { MapPrefab("001", "Easy", "101", "102"), MapPrefab("002", "Hard", "201", "202"), MapPrefab("003", "Hard", "301", "302") });
+		Set(world, "myMaps", new List<GameObject> { MapPrefab("001", "Easy", "101", "102"), MapPrefab("002", "Hard", "201", "202"), MapPrefab("003", "Medium", "301", "302") });
 		PathPanelDisplay pathPanel = Root<PathPanelDisplay>();
 		var pathDisplays = new List<PathDisplay>();
 		for (int i = 0; i < 2; i++) pathDisplays.Add(Child<PathDisplay>(pathPanel, "PathDisplay" + i, typeof(UnityEngine.UI.Button)));

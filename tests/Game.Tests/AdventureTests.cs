@@ -109,6 +109,7 @@ public class AdventureTests
 		bool shown = false, won = false;
 		player.Plan = () =>
 		{
+			SteamManager.SetInitializedForTest(true); // Steam runs: the test's own call, after the program's reset
 			if (gold == 0 && On<MerchantPanel>())
 			{
 				gold = Gold;
@@ -146,6 +147,9 @@ public class AdventureTests
 		PathSaveData run = LoadSaveUtility.Load().getDataById("101");
 		Assert.Equal(node + (won ? 1 : 0), GameManager.Instance.getCurPath.getCurrentLocation);
 		Assert.True(won ? run.getPathProgress == node + 1 && run.getCurrentGold == Gold : On<QuestPanel>() || On<MerchantPanel>());
+		// The finished quest left its result and the gold after it in Steam's stats.
+		Assert.Equal(won, Steamworks.SteamUserStats.stats["quest_result"] is (int)QuestResult.success or (int)QuestResult.bonusSuccess or (int)QuestResult.extremeSuccess);
+		Assert.Equal(gold, Steamworks.SteamUserStats.stats["gold"]);
 	}
 
 	// J10, J13: bought swipes and super likes cost what their cards show; gold below 0 after a quest is
