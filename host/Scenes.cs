@@ -10,8 +10,8 @@ public static partial class Scenes
 {
 	public static void Register()
 	{
-		EngineHost.RegisterScene(0, "MainMenu", MainMenuScene);
-		EngineHost.RegisterScene(1, "Game", GameScene);
+		EngineHost.RegisterScene(0, MainMenuScene);
+		EngineHost.RegisterScene(1, GameScene);
 	}
 
 	static T Root<T>(string name = null, params Type[] with) where T : Component

@@ -723,7 +723,7 @@ namespace UnityEngine
 		internal static List<Component> comps = new List<Component>();
 		internal static List<Object> toDestroy = new List<Object>();
 		internal static List<Routine> routines = new List<Routine>();
-		internal static Dictionary<int, Tuple<string, Action>> builders = new Dictionary<int, Tuple<string, Action>>();
+		internal static Dictionary<int, Action> builders = new Dictionary<int, Action>();
 		internal static List<int> loaded = new List<int>();
 		internal static int activeScene = -1, loadingScene = -1, lastLoaded = -1, suspend;
 		internal static Queue<Action> sceneOps = new Queue<Action>();
@@ -746,7 +746,7 @@ namespace UnityEngine
 			SteamManager.SetInitializedForTest(false); Steamworks.SteamApps.installed.Clear(); Steamworks.SteamUserStats.stats.Clear();
 		}
 
-		public static void RegisterScene(int buildIndex, string name, Action build) { builders[buildIndex] = Tuple.Create(name, build); }
+		public static void RegisterScene(int buildIndex, Action build) { builders[buildIndex] = build; }
 
 		public static GameObject CreatePrefab(string name, params Type[] components)
 		{
@@ -895,8 +895,8 @@ namespace UnityEngine
 			lastLoaded = index;
 			if (!additive || activeScene < 0 || !loaded.Contains(activeScene)) activeScene = index;
 			suspend++;
-			Tuple<string, Action> b;
-			if (builders.TryGetValue(index, out b)) b.Item2();
+			Action b;
+			if (builders.TryGetValue(index, out b)) b();
 			var made = comps.Where(c => !c.m_Destroyed && c.go.Scene == index).ToList();
 			foreach (Component c in made) c.builderMade = true;
 			FillAll(made, made);
