@@ -99,11 +99,14 @@ public class AttributePool
             myRace = _racePool[UnityEngine.Random.Range(0, _racePool.Count)];
             _racePool.Remove(myRace);
             // When the pool refills, the item just drawn is left out so it is not picked twice in
-            // a row. With only one entry the pool ends up empty and the next draw throws.
+            // a row, unless it is the only one.
             if (_racePool.Count == 0)
             {
                 _racePool.AddRange(_races);
-                _racePool.Remove(myRace);//dont add back in an object thats already been used recently
+                if (_racePool.Count > 1)
+                {
+                    _racePool.Remove(myRace);//dont add back in an object thats already been used recently
+                }
             }
             return myRace;
         }
@@ -127,7 +130,10 @@ public class AttributePool
             if (_occupationPool.Count == 0)
             {
                 _occupationPool.AddRange(_occupations);
-                _occupationPool.Remove(myOccupation);
+                if (_occupationPool.Count > 1)
+                {
+                    _occupationPool.Remove(myOccupation);
+                }
             }
             return myOccupation;
         }
@@ -143,7 +149,10 @@ public class AttributePool
             if (_alignmentPool.Count == 0)
             {
                 _alignmentPool.AddRange(_alignments);
-                _alignmentPool.Remove(myAlignment);
+                if (_alignmentPool.Count > 1)
+                {
+                    _alignmentPool.Remove(myAlignment);
+                }
 
             }
             return myAlignment;

@@ -254,9 +254,7 @@ public class Character {
                 myLiarImageIndex = GameManager.Instance.getPool.getSelfieID(liarRace.getIdentifier, myGender);
             }else if(roll < 100 * (4 / liarAttributesToRoll)){//Like Building 
                 if(myLikes.Count > 0){
-                    // Int Random.Range excludes its max, so the last like is never picked; with
-                    // one like the index is 0.
-                    int ranLike = UnityEngine.Random.Range(0, myLikes.Count - 1);//Gets me a randome food from the foods I like
+                    int ranLike = UnityEngine.Random.Range(0, myLikes.Count);//Gets me a randome food from the foods I like
                     likeToReplace = ranLike;
                     // Range(1,2) always returns 1, so only the replace-target path below runs.
                     int likeRoll = UnityEngine.Random.Range(1,2);//Decides wether the liar will keep the prefrence but make it the opposite or replace the pref target with another target.
@@ -275,7 +273,7 @@ public class Character {
                 }//End Like Building
             }else if(roll < 100 * (5 / liarAttributesToRoll)){//Dislike Building 
                 if(myDislikes.Count > 0){
-                    int ranLike = UnityEngine.Random.Range(0, myDislikes.Count - 1);//Gets me a randome food from the foods I dislike
+                    int ranLike = UnityEngine.Random.Range(0, myDislikes.Count);//Gets me a randome food from the foods I dislike
                     dislikeToReplace = ranLike;
                     int likeRoll = UnityEngine.Random.Range(1,2);//Decides wether the liar will keep the prefrence but make it the opposite or replace the pref target with another target.
                     if(likeRoll == 0){

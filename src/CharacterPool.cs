@@ -48,13 +48,11 @@ public class CharacterPool
             checkedOutCharacters = new List<Character>();
         }
 
-        // Needs strictly more characters than the deck size; an equal count logs an error and
-        // returns an empty deck.
-        if(deckSize < _characterPool.Count){//deck sizie is good
+        // Needs at least as many characters not yet checked out as the deck size; fewer logs an
+        // error and returns an empty deck.
+        if(deckSize <= _characterPool.FindAll(c => !checkedOutCharacters.Contains(c)).Count){//deck sizie is good
             while(tempList.Count < deckSize){//keep going until our characters completely fill our list
                 Character charToAdd = _characterPool[UnityEngine.Random.Range(0, _characterPool.Count)];//Get a character
-                // Draws until there are enough unchecked characters; if too many are already
-                // checked out without freshPool, this never ends.
                 if(!checkedOutCharacters.Contains(charToAdd)){
                     checkedOutCharacters.Add(charToAdd);
                     tempList.Add(charToAdd);

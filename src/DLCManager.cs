@@ -75,7 +75,7 @@ public class DLCManager : MonoBehaviour
     }
     public bool CheckForDlc()
     {
-        string[] files = Directory.GetFiles(Application.dataPath + dlcFolder);
+        string[] files = Directory.Exists(Application.dataPath + dlcFolder) ? Directory.GetFiles(Application.dataPath + dlcFolder) : new string[0];
         BinaryFormatter formatter;
         AssetBundle tempbundle = null;
         Debug.LogError("files found in dlc folder: " + files.Length);

@@ -360,7 +360,7 @@ public class PartyBuildingPanel : UIPanel
                 partyPowerLevel += myFriend.getCharacterPowerFriend;
                 UpdatePartyTotalsDisplay();
             }
-            else if(myindex >= 0 && potentialParty[myindex].isMatch && !selectedCharacters[myindex])
+            else if(myindex >= 0 && myindex < potentialParty.Count && potentialParty[myindex].isMatch && !selectedCharacters[myindex])
             {
                 InvitedCharacters[myindex].InviteCharacter();
                 selectedCharacters[myindex] = true;
@@ -483,8 +483,7 @@ public class PartyBuildingPanel : UIPanel
     {
         if (canNavigate)
         {
-            // Moving down may reach cards beyond the recruit count; invite checks index
-            // potentialParty there.
+            // Moving down may reach cards beyond the recruit count, where invite does nothing.
             if (myindex < InvitedCharacters.Count - 1)
             {
                 DeselectCard(myindex);

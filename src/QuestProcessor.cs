@@ -174,11 +174,10 @@ public class QuestProcessor {
             {
                 CustomDebugger.Instance.DebugBehavior("Rolling a double betrayal");
             }
-            // The member named in the post and the stored betrayer are drawn separately and can
-            // differ.
+            // The member named in the post is the one stored as the betrayer.
             myAdventure.getAdventureData.getTweets.Insert(0, new Tweet(QuestResult.betrayal, myAdventure.getAdventureData.curParty[UnityEngine.Random.Range(0, myAdventure.getAdventureData.curParty.Count)]));
             myAdventure.getAdventureData.getQuestSuccess = QuestResult.betrayal;
-            myAdventure.getAdventureData.getBetrayer = myAdventure.getAdventureData.curParty[UnityEngine.Random.Range(0, myAdventure.getAdventureData.curParty.Count)];//reduncdancy check if success rolls onto the structure
+            myAdventure.getAdventureData.getBetrayer = myAdventure.getAdventureData.getTweets[0].getSender;//reduncdancy check if success rolls onto the structure
         }
         else
         {

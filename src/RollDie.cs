@@ -53,8 +53,8 @@ public class RollDie : MonoBehaviour
             curSpeed = maxSpeed;
         }
         
-        // An inactive die is activated through Init, which also clears the flag from the last
-        // roll.
+        // A new roll clears the flag from the last one; an inactive die is activated through Init.
+        rollOver = false;
         if (!gameObject.activeInHierarchy)
         {
             Init();

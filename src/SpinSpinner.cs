@@ -229,7 +229,8 @@ public class SpinSpinner : MonoBehaviour
         }
         else
         {
-            while (mySpinnerFill.fillAmount > targetFill)
+            // A distance that rounds to no step at all leaves the fill where it is.
+            while (delta < 0 && mySpinnerFill.fillAmount > targetFill)
             {
                 mySpinnerFill.fillAmount += delta * speed;
 

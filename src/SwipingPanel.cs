@@ -438,6 +438,12 @@ public class SwipingPanel : UIPanel
     /// </summary>
     public override void SwipeUp()
     {
+        // The buy-swipes and out-of-swipes cards hold no character to super like.
+        if (this.myCharacterDeck.Count == 0)
+        {
+            return;
+        }
+
         // spend gold
         CustomDebugger.Instance.DebugBehavior("Super liked a character");
         // This charges the current cost and refreshes the label in one call. The charge happens
@@ -495,9 +501,8 @@ public class SwipingPanel : UIPanel
     private void DisplayInvitedCharacter(Character charToDispaly)
     {
         CharacterCard charCardRef = null;
-        // The loop bound includes the modifier; with a positive modifier it can index past the end
-        // of the invite card list.
-        for (int i = 0; i < this.InvitedCharacters.Count + this.swipingMod; i++)
+        // With a positive modifier the party can outgrow the card list; the loop stops at its end.
+        for (int i = 0; i < this.InvitedCharacters.Count; i++)
         {
             // The first card not yet showing info is used, so cards fill in list order; ResetData
             // in ActivatePanel frees them all.

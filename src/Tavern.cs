@@ -104,7 +104,7 @@ public class Tavern
         {
             GameManager.Instance.getPlayer.getSetGold -= Common.TavernUpgrades.CommonUpgradeCost(bonusQuestSwipes);
             bonusQuestSwipes++;
-            tavernLevel += Common.TavernUpgrades.TavernLevelGain(bonusQuestSwipes+1);
+            tavernLevel += Common.TavernUpgrades.TavernLevelGain(bonusQuestSwipes);
         }
     }
     #endregion

@@ -11,8 +11,8 @@ public class TraitEncounterInteraction
     private List<string> myResponses = new List<string>();
 
     /// <summary>
-    /// Format is "value^desc:desc^resp:resp". The value is stored times ten, and an empty string
-    /// gives one fallback description.
+    /// Format is "value^desc:desc^resp:resp". The value is stored times ten, and data with no
+    /// description gives one fallback description.
     /// </summary>
     public TraitEncounterInteraction(string myData)
     {
@@ -35,7 +35,7 @@ public class TraitEncounterInteraction
             try
             {
                 // Without a '^' the index throws and the catch logs it, leaving the descriptions
-                // empty.
+                // empty for the fallback below.
                 string[] myDescriptionSplit = myInitialSplit[1].Split(':');
 
                 for (int i = 0; i < myDescriptionSplit.Length; i++)
@@ -64,7 +64,7 @@ public class TraitEncounterInteraction
                 Debug.LogError("Cannot split on " + myInitialSplit[0] + " properly in " + myData);
             }
         }
-        else
+        if (myDescriptions.Count == 0)
         {
             myDescriptions.Add("I'm not really sure what to do in this situation");
         }

@@ -347,9 +347,11 @@ public class TutorialManager : MonoBehaviour
 
     void PostContinueTip()
     {
+        // The panel watcher stops first, so no later panel replaces this last tip.
+        StopAllCoroutines();
         Display(continueAdventure);
         // The completion flag is saved before the handlers are cleared, so the tutorial counts as
-        // finished even though the object is destroyed right after.
+        // finished even though the object is destroyed a few seconds later.
         GameManager.Instance.getSave.hasCompletedTutorial = true;
         LoadSaveUtility.Save(GameManager.Instance.getSave);
         Debug.LogError("Kill tutorial");
@@ -373,8 +375,8 @@ public class TutorialManager : MonoBehaviour
         AdventureUIManager.Instance._postAdventurePanel.getContinueAdventureTip = null;
         AdventureUIManager.Instance._postAdventurePanel.getUpgradeTavernEvent = null;
 
-        Destroy(gameObject);
-        StopAllCoroutines();
+        // The last tip stays up a few seconds to be read before the tutorial goes.
+        Destroy(gameObject, 5f);
     }
 
     private delegate void ActionToWatch();

@@ -106,14 +106,11 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void UpdateAll()
     {
-        // The player is read here before the null check below, so that check does not guard these
-        // three calls.
-        UpdatePlayerRep(GameManager.Instance.getPlayer.getSetRep);
-        UpdatePlayerTier(GameManager.Instance.getPlayer.getSetTier);
-        UpdatePlayerGold(GameManager.Instance.getPlayer.getSetGold);
-
         if (GameManager.Instance.getPlayer != null)
         {
+            UpdatePlayerRep(GameManager.Instance.getPlayer.getSetRep);
+            UpdatePlayerTier(GameManager.Instance.getPlayer.getSetTier);
+            UpdatePlayerGold(GameManager.Instance.getPlayer.getSetGold);
             DisplayFriend(GameManager.Instance.getPlayer.getFriend);
         }
         else 

@@ -456,7 +456,7 @@ namespace UnityEngine
 		internal Object Clone() { var o = (Object)MemberwiseClone(); o.m_Destroyed = false; return o; }
 
 		public static void Destroy(Object obj) { if (obj) EngineHost.toDestroy.Add(obj); }
-		public static void Destroy(Object obj, float t) { Destroy(obj); }
+		public static void Destroy(Object obj, float t) { if (obj) EngineHost.timedDestroy.Add(new KeyValuePair<Object, double>(obj, Time.frame * 0.02 + t)); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject g = target as GameObject ?? (target as Component)?.gameObject;
@@ -722,6 +722,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Component> comps = new List<Component>();
 		internal static List<Object> toDestroy = new List<Object>();
+		internal static List<KeyValuePair<Object, double>> timedDestroy = new List<KeyValuePair<Object, double>>();
 		internal static List<Routine> routines = new List<Routine>();
 		internal static Dictionary<int, Action> builders = new Dictionary<int, Action>();
 		internal static List<int> loaded = new List<int>();
@@ -736,7 +737,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects) { g.m_Destroyed = true; foreach (Component c in g.comps) c.m_Destroyed = true; }
-			objects.Clear(); comps.Clear(); toDestroy.Clear(); routines.Clear(); builders.Clear(); loaded.Clear(); sceneOps.Clear();
+			objects.Clear(); comps.Clear(); toDestroy.Clear(); timedDestroy.Clear(); routines.Clear(); builders.Clear(); loaded.Clear(); sceneOps.Clear();
 			Resources.loaded.Clear();
 			activeScene = loadingScene = lastLoaded = -1; suspend = 0;
 			stamp = frameStamp = fixedStamp = eofStamp = routineIds = idleMark = 0;
@@ -804,6 +805,7 @@ namespace UnityEngine
 			Broadcast("LateUpdate");
 			eofStamp = ++stamp;
 			Resume(r => r.wait is WaitForEndOfFrame && r.stamp < eofStamp);
+			foreach (var d in timedDestroy.Where(d => d.Value <= now).ToList()) { timedDestroy.Remove(d); Object.Destroy(d.Key); }
 			while (toDestroy.Count > 0) { var l = toDestroy.ToList(); toDestroy.Clear(); foreach (Object o in l) DestroyNow(o); }
 			objects.RemoveAll(g => g.m_Destroyed); comps.RemoveAll(c => c.m_Destroyed);
 			Time.frame++;

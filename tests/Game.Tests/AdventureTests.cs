@@ -99,6 +99,7 @@ public class AdventureTests
 
 	// J8-J14: adventures until the merchant comes (his chance grows 15 an adventure without him), the
 	// perk bought, that adventure played to the post-adventure panel, a camp upgrade, the next node.
+	// J20: the tutorial's last tip shows as the first adventure goes on.
 	[Fact]
 	public void AWholeAdventureFromTheMerchantToTheNextNode()
 	{
@@ -110,6 +111,7 @@ public class AdventureTests
 		player.Plan = () =>
 		{
 			SteamManager.SetInitializedForTest(true); // Steam runs: the test's own call, after the program's reset
+			if (bought == null && player.Last("PostAdventurePanel.ContinueOnAdventure")) return "screen";
 			if (gold == 0 && On<MerchantPanel>())
 			{
 				gold = Gold;
@@ -126,19 +128,20 @@ public class AdventureTests
 			if (upgradeCost < 0 && On<PostAdventurePanel>())
 			{
 				if (!player.Last("PostAdventurePanel.UpgradeCamp")) return "PostAdventurePanel.UpgradeCamp";
-				upgradeCost = int.Parse(Active<CampUpgrade>()[1].GetComponentsInChildren<TMPro.TMP_Text>().First(t => t.name == "myCost").text);
+				upgradeCost = int.Parse(Active<CampUpgrade>()[0].GetComponentsInChildren<TMPro.TMP_Text>().First(t => t.name == "myCost").text);
 				level = GameManager.Instance.getTavern.tavernLevel;
 				gold = Gold;
-				return "CampUpgrade#1.Click";
+				return "CampUpgrade#0.Click"; // the quest swipe upgrade
 			}
-			if (player.Last("CampUpgrade#1.Click")) paid = gold - Gold;
+			if (player.Last("CampUpgrade#0.Click")) paid = gold - Gold;
 			if (On<PostAdventurePanel>()) won = GameManager.Instance.getAdventure.getQuestProcessor.QuestSuccessful();
 			if (!player.Last("PostAdventurePanel.ContinueOnAdventure")) return null;
 			player.Done = true;
 			return "screen";
 		};
-		Play(player, "MainMenu.StartNewGame 0", "MapAndPathSelection.UnlockMap", "PathDisplay.ChoosePath");
+		string output = Play(player, "MainMenu.StartNewGame 0", "MapAndPathSelection.UnlockMap", "PathDisplay.ChoosePath");
 
+		Assert.Contains("myTipTextBox: That's all! Continue on your adventure.", output);
 		Assert.Equal(Mathf.FloorToInt(bought.getCost * 100), charged); // tier 1
 		Assert.True(shown, "ticket or contract shown");
 		Assert.Equal(upgradeCost, paid);
@@ -152,17 +155,28 @@ public class AdventureTests
 		Assert.Equal(gold, Steamworks.SteamUserStats.stats["gold"]);
 	}
 
-	// J10, J13: bought swipes and super likes cost what their cards show; gold below 0 after a quest is
-	// game over, and Restart starts the path again.
+	// J10, J13: bought swipes and super likes cost what their cards show, and an up swipe on the buy card
+	// costs nothing; gold below 0 after a quest is game over, and Restart starts the path again.
 	[Fact]
 	public void SpendingBelowZeroIsGameOverAndRestartStartsThePathAgain()
 	{
 		global::Play.NewSaveFolder();
 		var player = new Player { Drain = true };
 		GameObject gameOver = null;
-		bool over = false;
+		bool over = false, buyShownAfterUp = false;
+		int goldBeforeUp = -1, spentOnUp = -1;
 		player.Plan = () =>
 		{
+			if (goldBeforeUp < 0 && Shown("bonusSwipesText"))
+			{
+				goldBeforeUp = Gold;
+				return "drag SwipeCard 0 600";
+			}
+			if (spentOnUp < 0 && goldBeforeUp >= 0)
+			{
+				spentOnUp = goldBeforeUp - Gold;
+				buyShownAfterUp = Shown("bonusSwipesText");
+			}
 			if (gameOver == null && UIManager.Instance != null)
 				gameOver = (GameObject)typeof(UIManager).GetField("GameOverPanel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(UIManager.Instance);
 			if (!over && player.Last("AdventurePanel.FinishQuest") && Gold < 0)
@@ -176,6 +190,8 @@ public class AdventureTests
 		};
 		Play(player, "MainMenu.StartNewGame 2", "MapAndPathSelection.UnlockMap", "PathDisplay.ChoosePath");
 
+		Assert.Equal(0, spentOnUp);
+		Assert.True(buyShownAfterUp, "the buy card stays after an up swipe");
 		Assert.True(over, "game over shown");
 		Assert.False(gameOver.activeSelf);
 		Assert.Equal(0, GameManager.Instance.getCurPath.getCurrentLocation);
@@ -188,7 +204,8 @@ public class AdventureTests
 
 	// J13 rules on a party of four out on its quest: each band of the roll (betrayal above 88, then
 	// the chance floor(morale * power / difficulty) against the roll, with bonus and extreme bands
-	// above 100 and 200), and insured failures giving back the gold spent. J8: every perk of the data.
+	// above 100 and 200), the betrayer the one the post names, and insured failures giving back the
+	// gold spent; the spinner's fill ends on its target also from just above it. J8: every perk of the data.
 	[Fact]
 	public void TheFinalRollFollowsItsBandsAndInsuranceRefundsTheGoldSpent()
 	{
@@ -215,13 +232,56 @@ public class AdventureTests
 					: chance > 100 && roll < chance - 100 ? QuestResult.bonusSuccess : QuestResult.success;
 				Assert.Equal(band, data.getQuestSuccess);
 				Assert.Equal(gold + (band == QuestResult.failure ? 300 : 0), Gold);
+				if (band == QuestResult.betrayal) Assert.Same(data.getBetrayer, data.getTweets[0].getSender);
 				seen.Add(band);
 			}
 		Assert.Equal(5, seen.Count);
+
+		SpinSpinner spinner = AdventureUIManager.Instance.GetComponentsInChildren<SpinSpinner>(true)[0];
+		int filled = 0;
+		foreach (float target in new[] { 0f, 0.5f, 0.5f })
+		{
+			System.Collections.IEnumerator fill = spinner.FillSpinner(target, () => filled++);
+			for (int step = 0; step < 1000 && fill.MoveNext(); step++) { }
+		}
+		Assert.Equal(3, filled);
 
 		List<MerchantPerk> perks = new MerchantProcessor(adventure).getPerkSelection();
 		Assert.Equal(12, perks.Select(p => p.GetType()).Distinct().Count());
 		Assert.Equal(new[] { "LoveMeOrElse", "OneLess", "PermaFriend", "SacrificeFriend", "WhoReadsStory" },
 			perks.Where(p => p.getIsContract).Select(p => p.GetType().Name).OrderBy(n => n));
+	}
+
+	// J11: a liar can fake any one of its likes or dislikes, the last one too.
+	[Fact]
+	public void ALiarCanFakeAnyOfItsLikesAndDislikes()
+	{
+		global::Play.NewSaveFolder();
+		global::Play.Acts("MainMenu.StartNewGame 1");
+		UnityEngine.Random.InitState(3);
+		List<Character> recruits = Enumerable.Range(0, 3000).Select(i => new Character(GameManager.Instance.getCharacterManager)).ToList();
+		Assert.Contains(recruits, c => c.getLiarLike != null && c.getLikes.Count > 1 && c.getLikeToReplace == c.getLikes.Count - 1);
+		Assert.Contains(recruits, c => c.getLiarDislike != null && c.getDislikes.Count > 1 && c.getDislikeToReplace == c.getDislikes.Count - 1);
+	}
+
+	// J10-J12 on short data: a deck as large as the recruits not yet drawn comes whole, one larger comes
+	// back empty instead of drawing forever; a single race is drawn every time; an interaction with no
+	// description gives the neutral line.
+	[Fact]
+	public void PoolsAndDataLinesHoldUpWhenShort()
+	{
+		global::Play.NewSaveFolder();
+		global::Play.Acts("MainMenu.StartNewGame 1");
+		CharacterPool pool = GameManager.Instance.getCharacterManager.getCharPool;
+		Assert.Equal(pool.getCharacters.Count, pool.getDeck(pool.getCharacters.Count, true).Count);
+		List<Character> more = null;
+		var draw = new System.Threading.Thread(() => more = pool.getDeck(1)) { IsBackground = true };
+		draw.Start();
+		Assert.True(draw.Join(5000), "a deck with no recruit left to draw returns");
+		Assert.Empty(more);
+
+		AttributePool races = new AttributePool(new[] { "Race\tHuman^a^b^c" }, new string[0]);
+		Assert.Same(races.getRandomRace, races.getRandomRace);
+		Assert.Equal("I'm not really sure what to do in this situation", new TraitEncounterInteraction("5").getInteractionDesc);
 	}
 }

@@ -61,6 +61,9 @@ public class DevToolTests
 		// The selfie camera faces the object its inspector was given.
 		Transform cam = Object.FindObjectOfType<SelfieCam>().transform, node = EngineHost.ActiveComponents(typeof(PathMapNode))[1].transform;
 		Assert.Equal(Quaternion.LookRotation(node.position - cam.position), cam.rotation);
+		// The die at rest shows the results (none yet outside a quest) as it starts, then again at the end of each roll.
+		shown = Play.Acts("MainMenu.StartNewGame 1", "add RollDie", "RollDie.SpinDie", "wait 100", "RollDie.SpinDie", "wait 400");
+		Assert.Equal(3, Regex.Matches(shown, "trying to get the quest results").Count);
 	}
 
 	[Fact]
