@@ -301,8 +301,8 @@ public class AdventurePanel : UIPanel
             myParty[senderSlot].TempPlayParticleEffet(ColorLibrary.GetColorLibrary.SentTweetColor);
 
 
-            // A morale value of 0 counts as negative here, so it shoots a negative missile. The
-            // card type further down treats 0 as neutral.
+            // A morale value of 0 shoots no missile, as the card type further down treats 0 as
+            // neutral.
             if (TweetToDisplay.moraleValue > 0)
             {
                 //shoot the missle
@@ -310,7 +310,7 @@ public class AdventurePanel : UIPanel
 
                 myParty[targetSlot].TempPlayParticleEffet(ColorLibrary.GetColorLibrary.GoodInteractionColor);
             }
-            else 
+            else if (TweetToDisplay.moraleValue < 0)
             {
                 //shoot the missle
                 StartCoroutine(shootMissle(myParty[senderSlot].transform as RectTransform, myParty[targetSlot].transform as RectTransform, false));
@@ -639,6 +639,7 @@ public class AdventurePanel : UIPanel
         QuestExtremeSuccess.gameObject.SetActive(false);
         QuestFailure.gameObject.SetActive(false);
         QuestBetrayal.gameObject.SetActive(false);
+        questInsuranceBacking.gameObject.SetActive(false);
 
         //roll the spinner again
         mySpinnerPanel.Init(adventureUIManager);

@@ -104,8 +104,8 @@ public class CharacterPool
             localNames.AddRange(GetTwitchChannelNames.Instance.GetTwitchNames);
             Debug.LogError("local names " + localNames.Count);
             for(int i = 0; i < myCharacters.Count; i++){
-                // Stops while one name is still left, so the last viewer name is never used.
-                if(localNames.Count > 1){
+                // Stops once every viewer name is used.
+                if(localNames.Count > 0){
                     int replaceString = UnityEngine.Random.Range(0, localNames.Count);
                     // Each name is removed after use, so one batch never gets the same name twice.
                     myCharacters[i].getName = localNames[replaceString];

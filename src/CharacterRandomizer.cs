@@ -301,6 +301,7 @@ public class CharacterRandomizer : MonoBehaviour
 
 		//File Management 
 		byte[] byteArray = renderResult.EncodeToPNG();
+		Destroy(renderResult);
 		// Captures that land on the same minute value overwrite each other.
 		string filename = Application.persistentDataPath + FileName + "/Image" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString() + ".png";
 

@@ -35,7 +35,7 @@ public class Encounter
 			// Interaction order matters: getInteraction indexes this list by trait ID minus 100.
 			for (int i = 3; i < parsedData.Length; i++)
             {
-				myInteractions.Add(new TraitEncounterInteraction(parsedData[i]));
+				myInteractions.Add(new TraitEncounterInteraction(parsedData[i], (i - 3) + 100));
             }
         }
 		catch { Debug.LogError("Unable to split on encounter data of " + DataToParse); }

@@ -293,6 +293,7 @@ public class InGameCamera : MonoBehaviour {
 		RenderTexture.active = rt;
 		renderResult.ReadPixels(new Rect(0, 0, rt.width, rt.height), 0, 0);
 		byte[] byteArray = renderResult.EncodeToPNG();
+		Destroy(renderResult);
 		string filename = Application.persistentDataPath + "/QuestSnapShots/Image" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString() + ".png";
 
 		System.IO.File.WriteAllBytes(filename, byteArray);

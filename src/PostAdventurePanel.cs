@@ -81,8 +81,7 @@ public class PostAdventurePanel : UIPanel
     {
         //Reset everything
         myUpgrader.gameObject.SetActive(false);
-        // The warning is only ever switched on in UpdateCampValues, so it has to be cleared here
-        // each time the panel opens.
+        // Cleared each time the panel opens; UpdateCampValues sets it again.
         campWarning.gameObject.SetActive(false);
 
         // Cleared so a new adventure allows one fresh invite attempt; SelectCharacterToInvite
@@ -198,11 +197,14 @@ public class PostAdventurePanel : UIPanel
         campCurrentLevel.text = GameManager.Instance.getTavern.tavernLevel.ToString();
         questCurrentTier.text = adventureUIManager.getTier.ToString();
 
-        // The warning only turns on here; it is never turned off within this method, so a later
-        // upgrade leaves it showing until the panel reopens.
+        // The warning shows while the camp is below the tier and goes once an upgrade reaches it.
         if (GameManager.Instance.getTavern.tavernLevel < adventureUIManager.getTier)
         {
             campWarning.gameObject.SetActive(true);
+        }
+        else
+        {
+            campWarning.gameObject.SetActive(false);
         }
     }
 
@@ -239,6 +241,10 @@ public class PostAdventurePanel : UIPanel
                     // Under the WhoReadsStory contract the story is still shown, but struck
                     // through.
                     storyText.fontStyle = TMPro.FontStyles.Strikethrough;
+                }
+                else
+                {
+                    storyText.fontStyle = TMPro.FontStyles.Normal;
                 }
             }
             storyPanel.gameObject.SetActive(true);

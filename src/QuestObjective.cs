@@ -44,7 +44,7 @@ public class QuestObjective
 
 		for (int i = 3; i < parseData.Length; i++)
         {
-			myQuestInteractions.Add(new TraitEncounterInteraction(parseData[i]));
+			myQuestInteractions.Add(new TraitEncounterInteraction(parseData[i], (i - 3) + 100));
         }
     }
 	public void AppendBonusData(EncounterBonusData newData)

@@ -102,6 +102,7 @@ public class QuestSelfies : MonoBehaviour
 		RenderTexture.active = null;
 		Destroy(rt);
 		byte[] bytes = screenShot.EncodeToPNG();
+		Destroy(screenShot);
 		// The name holds the node index and the minutes since midnight. The folder is created in
 		// Start.
 		string filename = Application.persistentDataPath + "/QuestSnapShots/Image " + pathNodePos+"_" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString() + ".png";

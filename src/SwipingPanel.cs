@@ -382,9 +382,9 @@ public class SwipingPanel : UIPanel
     /// </summary>
     private void PromptBuyBonusSwipes()
     {
-        // The check is <=, so with a maximum of 2 the prompt appears three times, for purchases 0,
-        // 1 and 2, before the out-of-swipes card shows.
-        if (this.bonusSwipesBought <= this.maxBonusSwipes)
+        // With a maximum of 2 the prompt appears twice, for purchases 0 and 1, before the
+        // out-of-swipes card shows.
+        if (this.bonusSwipesBought < this.maxBonusSwipes)
         {
             this.SwipingOnCharacter.gameObject.SetActive(false);
             this.BuySwipesCard.gameObject.SetActive(true);

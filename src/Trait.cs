@@ -32,7 +32,7 @@ public class Trait{//This Objects govern both the character personalities by bui
         // A bad ID keeps the name "error", ID -1 and no interactions.
         try{traitID = Int32.Parse(data[0]);}
         catch{
-            Debug.LogError("Unable to parse trait value of " + traitID);
+            Debug.LogError("Unable to parse trait value of " + data[0]);
             return;
         }
         traitName = data[1];

@@ -14,8 +14,9 @@ public class TraitEncounterInteraction
     /// Format is "value^desc:desc^resp:resp". The value is stored times ten, and data with no
     /// description gives one fallback description.
     /// </summary>
-    public TraitEncounterInteraction(string myData)
+    public TraitEncounterInteraction(string myData, int interactionID)
     {
+        myId = interactionID;
         myValue = 0;
         if (myData.Length > 0)
         {
@@ -50,12 +51,10 @@ public class TraitEncounterInteraction
                 {
                     string[] myResponseSplit = myInitialSplit[2].Split(':');
 
+                    // Empty responses are kept, so each stays at its description's index.
                     for (int i = 0; i < myResponseSplit.Length; i++)
                     {
-                        if (myResponseSplit[i].Length > 0)
-                        {
-                            myResponses.Add(myResponseSplit[i]);
-                        }
+                        myResponses.Add(myResponseSplit[i]);
                     }
                 }
             }

@@ -77,9 +77,9 @@ public class TraitPool{
             tempLocks = lockData[i].Split('^');
             //Trim and Parse the string Int Data
             if(int.TryParse(tempLocks[0], out tempLockIndex)){
-                if(int.TryParse(tempLocks[1], out tempLockID)){
+                if(tempLocks.Length > 1 && int.TryParse(tempLocks[1], out tempLockID)){
                     // Dictionary.Add throws on a duplicate trait ID and aborts the whole parse; a
-                    // line without '^' throws on tempLocks[1].
+                    // line without '^' is logged below.
                     lockDictonary.Add(tempLockIndex, tempLockID);
                 }else{Debug.LogError("something went wrong while parsing trait bonus data at line of " + lockData[i]);}
             }else{Debug.LogError("something went wrong while parsing trait bonus data at line of " + lockData[i]);}

@@ -14,7 +14,8 @@ public class TraitTraitInteraction{
 
     public TraitTraitInteraction(string unparsedInteractionValue, int interactionID){
         traitInteractionID = interactionID;
-        // Parses "value^desc:desc"; a bad value leaves 0, and a missing '^' throws on data[1].
+        // Parses "value^desc:desc"; a bad value leaves 0, and a missing '^' gives the fallback
+        // description below.
         if(unparsedInteractionValue != string.Empty){
             string[] data = unparsedInteractionValue.Split('^');
             //Parse Interaction Value.
@@ -22,12 +23,13 @@ public class TraitTraitInteraction{
             catch{Debug.LogError("error parsing " + data[0] + " to an int");}
 
             //Store the descriptions into an list
-            string[] descriptions = data[1].Split(':');
+            string[] descriptions = data.Length > 1 ? data[1].Split(':') : new string[0];
             for(int i = 0; i < descriptions.Length; i++){
                 myInteractionDescriptions.Add(descriptions[i]);
             }
 
-        }else{//pure and unfilled data pass
+        }
+        if(myInteractionDescriptions.Count == 0){//pure and unfilled data pass
             // Gives the random description getter one entry, so it does not throw for empty
             // columns.
             myInteractionDescriptions.Add("Temp Trait Interaction, hardcoded in the Trait Object");

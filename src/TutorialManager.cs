@@ -69,6 +69,7 @@ public class TutorialManager : MonoBehaviour
     OverlayBubbles likeCharactersOverlay;
 
     float speechBubbleSpeed = .02f;
+    IEnumerator ieRef;
     #endregion
 
 
@@ -206,7 +207,12 @@ public class TutorialManager : MonoBehaviour
         {
             speechBox.sprite = incEvent.myBacking;
         }
-        IEnumerator ieRef = PopInBubble();
+        // A bubble still popping in for the last tip stops, so only one grows this one.
+        if (ieRef != null)
+        {
+            StopCoroutine(ieRef);
+        }
+        ieRef = PopInBubble();
         StartCoroutine(ieRef);
         // Set last, so the watcher loop and the handlers see this event as soon as it is shown.
         activeEvent = incEvent;
@@ -276,6 +282,11 @@ public class TutorialManager : MonoBehaviour
 
     void BuildingPanelUnInviteTip()
     {
+        // Only a removal while the remove tip shows moves on.
+        if (activeEvent != removeFromParty)
+        {
+            return;
+        }
         try
         {
             // Unsubscribes after the first left swipe so that the start-quest tip is not shown

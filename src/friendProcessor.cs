@@ -31,10 +31,9 @@ public class FriendProcessor {
     public bool RollToKeepFriend(Character selectedCharacter) {
         int chance = characterRollChance(selectedCharacter);
         int roll = UnityEngine.Random.Range(0, 100);
-        // Random.Range(0, 100) returns 0–99, and a roll equal to the chance still passes. A chance
-        // of 0 therefore keeps the friend 1 time in 100, and a chance of 99 or more always keeps
-        // them.
-        if (roll <= chance) {
+        // Random.Range(0, 100) returns 0–99, so a chance of 0 never keeps the friend and a chance
+        // of 100 or more always does.
+        if (roll < chance) {
             return true;
         }
         return false;

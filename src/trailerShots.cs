@@ -36,6 +36,7 @@ public class trailerShots : MonoBehaviour {
 		RenderTexture.active = null;
 		Destroy(rt);
 		byte[] bytes = screenShot.EncodeToPNG();
+		Destroy(screenShot);
 		// Reusing the same imgName overwrites the earlier file in this session's folder.
 		string filename = Application.persistentDataPath + FileName + "/Image " + imgName + ".png";
 

@@ -626,6 +626,7 @@ namespace UnityEngine
 			var m = EngineHost.FindMethod(GetType(), methodName, value == null ? 0 : 1);
 			return EngineHost.StartRoutine(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }), methodName);
 		}
+		public void StopCoroutine(IEnumerator routine) { EngineHost.StopRoutines(r => r.owner == this && r.stack.Contains(routine)); }
 		public void StopAllCoroutines() { EngineHost.StopRoutines(r => r.owner == this); }
 	}
 

@@ -266,7 +266,7 @@ public class AdventureTests
 
 	// J10-J12 on short data: a deck as large as the recruits not yet drawn comes whole, one larger comes
 	// back empty instead of drawing forever; a single race is drawn every time; an interaction with no
-	// description gives the neutral line.
+	// description gives the neutral line; a lock line with no level leaves its trait locked.
 	[Fact]
 	public void PoolsAndDataLinesHoldUpWhenShort()
 	{
@@ -282,6 +282,7 @@ public class AdventureTests
 
 		AttributePool races = new AttributePool(new[] { "Race\tHuman^a^b^c" }, new string[0]);
 		Assert.Same(races.getRandomRace, races.getRandomRace);
-		Assert.Equal("I'm not really sure what to do in this situation", new TraitEncounterInteraction("5").getInteractionDesc);
+		Assert.Equal("I'm not really sure what to do in this situation", new TraitEncounterInteraction("5", 100).getInteractionDesc);
+		Assert.Contains(new TraitPool(FileManager.getTraitFile, new[] { "100" }, 0).getLockedTraits, t => t.getID == 100);
 	}
 }

@@ -83,7 +83,7 @@ public class DevToolTests
 		// The names join a game that starts while the menu scene, where the tool was dropped, still stands.
 		Play.Acts("add GetTwitchChannelNames channelNames=Ann,Bob,Cid", "MainMenu.StartContinueGame");
 		var names = Object.FindObjectOfType<GameManager>().getCharacterManager.getCharPool.getCharacters.Select(c => c.getName);
-		Assert.Equal(2, names.Count(n => n == "Ann" || n == "Bob" || n == "Cid"));
+		Assert.Equal(3, names.Count(n => n == "Ann" || n == "Bob" || n == "Cid"));
 	}
 
 	[Fact]
