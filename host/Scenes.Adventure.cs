@@ -1,4 +1,4 @@
-// The adventure's panels (issue 6): what the fill cannot give them. Cards that the code reaches with
+// The adventure's panels: what the fill cannot give them. Cards that the code reaches with
 // GetComponent<Button>() carry one; every single field of a card type made here is set here too, since
 // the fill links such fields to the builder's first object of that type. Swipe cards sit on the card
 // they move, with the inspector's drag distances (`drag SwipeCard dx dy`).

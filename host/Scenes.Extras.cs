@@ -1,4 +1,4 @@
-// Bestiary, settings, sound, tutorial, tooltips and notices, feedback links (issue 8):
+// Bestiary, settings, sound, tutorial, tooltips and notices, feedback links:
 // the panels start hidden as the scene holds them, the widgets the code reaches sit where the player
 // sees them, two-of-a-kind fields each get their own object, list sizes the code indexes.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Developer tools dropped into the running game by `add` (issue 9): the assets their inspector holds,
+// Developer tools dropped into the running game by `add`: the assets their inspector holds,
 // which the fill cannot make.
 using UnityEngine;
 

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The adventure (J8-J14) played through the program's input. The feed, the catfish and the final roll
+// The adventure played through the program's input. The feed, the catfish and the final roll
 // are random, so the acts come from a player who looks at the screen before each one.
 public class AdventureTests
 {
@@ -97,9 +97,9 @@ public class AdventureTests
 		return output.ToString();
 	}
 
-	// J8-J14: adventures until the merchant comes (his chance grows 15 an adventure without him), the
+	// Adventures until the merchant comes (his chance grows 15 an adventure without him), the
 	// perk bought, that adventure played to the post-adventure panel, a camp upgrade, the next node.
-	// J20: the tutorial's last tip shows as the first adventure goes on.
+	// The tutorial's last tip shows as the first adventure goes on.
 	[Fact]
 	public void AWholeAdventureFromTheMerchantToTheNextNode()
 	{
@@ -155,7 +155,7 @@ public class AdventureTests
 		Assert.Equal(gold, Steamworks.SteamUserStats.stats["gold"]);
 	}
 
-	// J10, J13: bought swipes and super likes cost what their cards show, and an up swipe on the buy card
+	// Bought swipes and super likes cost what their cards show, and an up swipe on the buy card
 	// costs nothing; gold below 0 after a quest is game over, and Restart starts the path again.
 	[Fact]
 	public void SpendingBelowZeroIsGameOverAndRestartStartsThePathAgain()
@@ -202,10 +202,10 @@ public class AdventureTests
 		Assert.All(player.Costs, c => Assert.Equal(c[0], c[1]));
 	}
 
-	// J13 rules on a party of four out on its quest: each band of the roll (betrayal above 88, then
+	// The rules of a party of four out on its quest: each band of the roll (betrayal above 88, then
 	// the chance floor(morale * power / difficulty) against the roll, with bonus and extreme bands
 	// above 100 and 200), the betrayer the one the post names, and insured failures giving back the
-	// gold spent; the spinner's fill ends on its target also from just above it. J8: every perk of the data.
+	// gold spent; the spinner's fill ends on its target also from just above it. Every perk of the data.
 	[Fact]
 	public void TheFinalRollFollowsItsBandsAndInsuranceRefundsTheGoldSpent()
 	{
@@ -252,7 +252,7 @@ public class AdventureTests
 			perks.Where(p => p.getIsContract).Select(p => p.GetType().Name).OrderBy(n => n));
 	}
 
-	// J11: a liar can fake any one of its likes or dislikes, the last one too.
+	// A liar can fake any one of its likes or dislikes, the last one too.
 	[Fact]
 	public void ALiarCanFakeAnyOfItsLikesAndDislikes()
 	{
@@ -264,7 +264,7 @@ public class AdventureTests
 		Assert.Contains(recruits, c => c.getLiarDislike != null && c.getDislikes.Count > 1 && c.getDislikeToReplace == c.getDislikes.Count - 1);
 	}
 
-	// J10-J12 on short data: a deck as large as the recruits not yet drawn comes whole, one larger comes
+	// On short data: a deck as large as the recruits not yet drawn comes whole, one larger comes
 	// back empty instead of drawing forever; a single race is drawn every time; an interaction with no
 	// description gives the neutral line; a lock line with no level leaves its trait locked.
 	[Fact]

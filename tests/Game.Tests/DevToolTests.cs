@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// J24, J25: developer tools dropped into the running game by `add`, then driven by keys and calls.
+// Developer tools dropped into the running game by `add`, then driven by keys and calls.
 public class DevToolTests
 {
 	// Every capture is a PNG of the camera's image size.

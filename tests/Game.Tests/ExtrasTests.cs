@@ -4,7 +4,7 @@ using Steamworks;
 using UnityEngine;
 using Xunit;
 
-// J17-J23: bestiary, settings, sound, tutorial, notices, DLC and feedback links, through the scenes host/ builds.
+// Bestiary, settings, sound, tutorial, notices, DLC and feedback links, through the scenes host/ builds.
 public class ExtrasTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// J1-J5: the main menu, a new game, continue, delete and quit, through the scenes host/ builds.
+// The main menu, a new game, continue, delete and quit, through the scenes host/ builds.
 public class MainMenuTests
 {
 	static string SavedGame(int gems, int xp)

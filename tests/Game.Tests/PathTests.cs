@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// World map, paths, along a path to its end, trophy room (J6, J7, J15, J16).
+// World map, paths, along a path to its end, trophy room.
 public class PathTests
 {
 	[Fact]
