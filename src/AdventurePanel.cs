@@ -247,9 +247,9 @@ public class AdventurePanel : UIPanel
         // The difficulty is copied into a float so the division below is not integer division.
         // Power 45 against difficulty 60 gives 0.75, not 0. A difficulty of 0 gives infinity or
         // NaN.
-        float fixedNum = selectedQuest.difficulty;
+        float difficulty = selectedQuest.difficulty;
 
-        mySlider.SetTargetPosition(partyPowerLevel / fixedNum);
+        mySlider.SetTargetPosition(partyPowerLevel / difficulty);
     }
 
 

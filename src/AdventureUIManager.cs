@@ -58,7 +58,7 @@ public class AdventureUIManager : MonoBehaviour
     {
         get
         {
-            AdventureUIManager tempGameManager = null;
+            AdventureUIManager tempUIManager = null;
             if (_adventureUIManager != null)
             {
                 return _adventureUIManager;
@@ -66,15 +66,15 @@ public class AdventureUIManager : MonoBehaviour
 
             if (_adventureUIManager == null)
             {
-                tempGameManager = FindObjectOfType<AdventureUIManager>();
+                tempUIManager = FindObjectOfType<AdventureUIManager>();
             }
 
-            if (tempGameManager == null)
+            if (tempUIManager == null)
             {
                 Debug.LogError("an object is trying to refrence the adventureUIManager and there is not one in the scene!");
-                tempGameManager = null;
+                tempUIManager = null;
             }
-            return tempGameManager;
+            return tempUIManager;
         }
     }
 

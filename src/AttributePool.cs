@@ -69,24 +69,24 @@ public class AttributePool
     {
         for (int i = 0; i < data.Length; i++)
         {
-            string[] someData = data[i].Split('\t');
-            if (someData[0] == "male") 
+            string[] splitData = data[i].Split('\t');
+            if (splitData[0] == "male") 
             {
-                for (int k = 1; k < someData.Length; k++)
+                for (int k = 1; k < splitData.Length; k++)
                 {
-                   _maleNames.Add(someData[k]);
+                   _maleNames.Add(splitData[k]);
                 }
             }
-            else if (someData[0] == "female") 
+            else if (splitData[0] == "female") 
             {
-                for (int k = 1; k < someData.Length; k++)
+                for (int k = 1; k < splitData.Length; k++)
                 {
-                    _femaleNames.Add(someData[k]);
+                    _femaleNames.Add(splitData[k]);
                 }
             }
             else
             {
-                Debug.LogError("Can't parse name header of type " + someData[0]);
+                Debug.LogError("Can't parse name header of type " + splitData[0]);
             }
         }
     }

@@ -98,12 +98,12 @@ public class Bestiary : MonoBehaviour
             TraitData tempData = null;
             if(myData.TryGetValue(tempTraitList[i].getID,out tempData))
             {
-                bool isLocked = tempData.getLevelReq <= myGm.getSave.getCurLevel;
+                bool isUnlocked = tempData.getLevelReq <= myGm.getSave.getCurLevel;
                 if (i >= myButtons.Count)
                 {
                     GameObject tempbutton = Instantiate(traitButtonPrefab);
                     tempbutton.transform.SetParent(TraitButtonParent);
-                    tempbutton.gameObject.GetComponent<TraitButton>().Init(tempData, this, isLocked);
+                    tempbutton.gameObject.GetComponent<TraitButton>().Init(tempData, this, isUnlocked);
                     tempbutton.transform.localScale = Vector3.one;
                     tempbutton.transform.localRotation = Quaternion.identity;
                     tempbutton.transform.localPosition = new Vector3(tempbutton.transform.localPosition.x, tempbutton.transform.localPosition.y, 0);
@@ -111,7 +111,7 @@ public class Bestiary : MonoBehaviour
                 }
                 else if (myButtons.Count != 0)
                 {
-                    myButtons[i].GetComponent<TraitButton>().Init(tempData, this, isLocked);
+                    myButtons[i].GetComponent<TraitButton>().Init(tempData, this, isUnlocked);
                 }
             }
             else

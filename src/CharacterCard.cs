@@ -122,11 +122,11 @@ public class CharacterCard : MonoBehaviour
 
         if (CharacterTraitShortHand != null)
         {
-            TraitData shortHandDesc = null;
+            TraitData traitData = null;
 
-            if (Bestiary.Instance.getTraitData.TryGetValue(charToDisplay.getTrait.getID, out shortHandDesc))
+            if (Bestiary.Instance.getTraitData.TryGetValue(charToDisplay.getTrait.getID, out traitData))
             {
-                CharacterTraitShortHand.text = shortHandDesc.getShortHandDesc;
+                CharacterTraitShortHand.text = traitData.getShortHandDesc;
             }
             else
             {
@@ -261,11 +261,11 @@ public class CharacterCard : MonoBehaviour
             }
             if (CharacterTraitShortHand != null)
             {
-                TraitData shortHandDesc = null;
+                TraitData traitData = null;
 
-                if (Bestiary.Instance.getTraitData.TryGetValue(charToDisplay.getLiarTrait.getID, out shortHandDesc))
+                if (Bestiary.Instance.getTraitData.TryGetValue(charToDisplay.getLiarTrait.getID, out traitData))
                 {
-                    CharacterTraitShortHand.text = shortHandDesc.getShortHandDesc;
+                    CharacterTraitShortHand.text = traitData.getShortHandDesc;
                 }
                 else
                 {

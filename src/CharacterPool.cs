@@ -106,11 +106,11 @@ public class CharacterPool
             for(int i = 0; i < myCharacters.Count; i++){
                 // Stops once every viewer name is used.
                 if(localNames.Count > 0){
-                    int replaceString = UnityEngine.Random.Range(0, localNames.Count);
+                    int nameIndex = UnityEngine.Random.Range(0, localNames.Count);
                     // Each name is removed after use, so one batch never gets the same name twice.
-                    myCharacters[i].getName = localNames[replaceString];
+                    myCharacters[i].getName = localNames[nameIndex];
                     myCharacters[i].getName = myCharacters[i].getName.Replace(System.Environment.NewLine, string.Empty);
-                    localNames.RemoveAt(replaceString);
+                    localNames.RemoveAt(nameIndex);
                 }
                 else{break;}
             }

@@ -50,9 +50,9 @@ public class CharacterRandomizer : MonoBehaviour
 	public GameObject[] FemaleDrows;
 	public GameObject[] FemaleHalflings;
 
-	//general file name all files are saved in
+	//general folder name all files are saved in
 
-	string FileName;
+	string folderName;
 
 	//animations list
 	public List<AnimationClip> myAnimations = new List<AnimationClip>();
@@ -201,8 +201,8 @@ public class CharacterRandomizer : MonoBehaviour
 		CreateArrayofChars();
 
 		// The folder is named by fractional minutes since midnight, so each run gets a new folder.
-		FileName = "/" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString();
-		System.IO.Directory.CreateDirectory(Application.persistentDataPath + FileName);
+		folderName = "/" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString();
+		System.IO.Directory.CreateDirectory(Application.persistentDataPath + folderName);
 	}
 
 	//Methods that wrap around the bulk screenshot thing
@@ -303,7 +303,7 @@ public class CharacterRandomizer : MonoBehaviour
 		byte[] byteArray = renderResult.EncodeToPNG();
 		Destroy(renderResult);
 		// Captures that land on the same minute value overwrite each other.
-		string filename = Application.persistentDataPath + FileName + "/Image" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString() + ".png";
+		string filename = Application.persistentDataPath + folderName + "/Image" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString() + ".png";
 
 		System.IO.File.WriteAllBytes(filename, byteArray);
 	}

@@ -32,15 +32,15 @@ public class DLCMapPack
     }
     public string getBundleScenePath(string mapID)
     {
-        string incString = string.Empty;
+        string scenePath = string.Empty;
         string[] tempPaths = myBundle.GetAllScenePaths();
         for (int i = 0; i < tempPaths.Length; i++)
         {
             if (tempPaths[i].Contains(mapID))
             {
-                incString = tempPaths[i];
+                scenePath = tempPaths[i];
             }
         }
-        return incString;
+        return scenePath;
     }
 }

@@ -33,12 +33,12 @@ public class EncounterProfileCard : MonoBehaviour
         // Quest objectives take their image from the current quest instead of the encounter pool.
         if (incEnc.getIsQuestObjective)
         {
-            Quest adven = GameManager.Instance.getAdventure.getAdventureData.curQuest;
+            Quest quest = GameManager.Instance.getAdventure.getAdventureData.curQuest;
             // Quest type 0 uses the location's quest image; any other type uses the image for the
             // current story node.
-            if (adven.getQuestType == 0)
+            if (quest.getQuestType == 0)
             {
-               myImage.sprite = GameManager.Instance.getPool.getQuestImageById(adven.getLocationObj, adven.getImageID);
+               myImage.sprite = GameManager.Instance.getPool.getQuestImageById(quest.getLocationObj, quest.getImageID);
             }
             else
             {

@@ -5,8 +5,8 @@ using TMPro;
 using UnityEngine.UI;
 
 /// <summary>
-/// End-of-run reward screen. The return-to-menu button stays hidden until the gold, gems and trophy
-/// have all been collected.
+/// End-of-run reward screen. The return-to-menu button stays hidden until the experience, gems and
+/// trophy have all been collected.
 /// </summary>
 public class EndOfPath : MonoBehaviour
 {
@@ -32,15 +32,15 @@ public class EndOfPath : MonoBehaviour
     GameObject returnToMainMenu;
 
 
-    bool collectedGold = false;
+    bool collectedXp = false;
     bool collectedTrophy = false;
     bool collectedGems = false;
 
-    int localGold = 0;
+    int localXp = 0;
     int localGems = 0;
 
 
-    float goldSpeed = .01f;
+    float xpDrainSpeed = .01f;
     float gemDrainSpeed = .1f;
 
 
@@ -53,7 +53,7 @@ public class EndOfPath : MonoBehaviour
         returnToMainMenu.SetActive(false);
         //Prevent them from getting to main menu until they collect reward
         collectedGems = false;
-        collectedGold = false;
+        collectedXp = false;
         collectedTrophy = false;
 
         expValue.text = expToGain.ToString();
@@ -62,9 +62,9 @@ public class EndOfPath : MonoBehaviour
         endGems.text = gems.ToString();
 
 
-        // The drain counter starts from the experience value, not the gold, and the drain updates
-        // the experience text.
-        localGold = expToGain;
+        // The drain counter starts from the experience value, and the drain updates the experience
+        // text.
+        localXp = expToGain;
         localGems = gems;
 
         finalStoryText.text = GameManager.Instance.getCurPath.getCurPathStory;
@@ -78,8 +78,8 @@ public class EndOfPath : MonoBehaviour
         else
         {
             trophyImage.gameObject.SetActive(false);
-            // With no trophy, that step counts as already collected, so only gold and gems block
-            // the return button.
+            // With no trophy, that step counts as already collected, so only experience and gems
+            // block the return button.
             collectedTrophy = true;
         }
 
@@ -91,7 +91,7 @@ public class EndOfPath : MonoBehaviour
 
     IEnumerator WaitForCollection()
     {
-        while(!collectedGems || !collectedGold || !collectedTrophy)
+        while(!collectedGems || !collectedXp || !collectedTrophy)
         {
             // Polls every physics step until all three flags are set. Calling
             // DisplayGameOverScreen again starts a second poller.
@@ -105,7 +105,7 @@ public class EndOfPath : MonoBehaviour
     /// </summary>
     public void CollectXp()
     {
-        IEnumerator co = drainGold();
+        IEnumerator co = drainXp();
         StartCoroutine(co);
     }
 
@@ -122,21 +122,21 @@ public class EndOfPath : MonoBehaviour
     }
 
 
-    IEnumerator drainGold()
+    IEnumerator drainXp()
     {
         // The step is 1% of the start value, at least 1. For 250, that gives 2 per step, so the
         // count ends at -2, which the final text line overwrites with 0.
-        int reduceBy = Mathf.Max(1, Mathf.FloorToInt(localGold * goldSpeed));
+        int reduceBy = Mathf.Max(1, Mathf.FloorToInt(localXp * xpDrainSpeed));
 
-        while(localGold > 0)
+        while(localXp > 0)
         {
             yield return new WaitForFixedUpdate();
-            localGold -= reduceBy;
-            expValue.text = localGold.ToString();
+            localXp -= reduceBy;
+            expValue.text = localXp.ToString();
         }
         expValue.text = "0";
 
-        collectedGold = true;
+        collectedXp = true;
 
     }
 

@@ -21,11 +21,11 @@ public class Fork
 		myDesc = parsedData[2];
 		myTweet = parsedData[3];
 		string[] encountersToParse = parsedData[4].Split(':');
-		int temp = 0;
+		int encounterID = 0;
 		for (int i = 0; i < encountersToParse.Length; i++)
         {
-			if (int.TryParse(encountersToParse[i], out temp))
-				myEncounters.Add(temp);
+			if (int.TryParse(encountersToParse[i], out encounterID))
+				myEncounters.Add(encounterID);
 			else
 				Debug.LogError("Unable to parse encounter ID of " + encountersToParse[i] + " as an INT");
         }

@@ -82,20 +82,20 @@ public class GameSave
     {
         Debug.LogError(mySaveData.Count + " total paths saved , curreng Gems " + currentGems + " cur xp " + currentXp); 
     }
-    public void FinishPathById(string pathID,List<string> story,int gold,int exp,Trophy trophyID)
+    public void FinishPathById(string pathID,List<string> story,int gold,int exp,Trophy trophy)
     {
         PathSaveData incData = getDataById(pathID);
         incData.FinishRun(story, gold);
         GainXp(exp);
-        if(trophyID != null)
+        if(trophy != null)
         {
-            if(trophyID.getCatagory == "Random")
+            if(trophy.getCatagory == "Random")
             {
-                getRandomTrophyList.Add(trophyID.getId);
+                getRandomTrophyList.Add(trophy.getId);
             }
             else
             {
-                myUnlockedTrophies.Add(trophyID.getId);
+                myUnlockedTrophies.Add(trophy.getId);
             }
         }
     }

@@ -15,9 +15,9 @@ public class ImagePool
 
     //instantiated with the image pools
 
-    public ImagePool(string myRace, string SubDirectory)
+    public ImagePool(string identifier, string SubDirectory)
     {
-        myIdentifier = myRace;
+        myIdentifier = identifier;
 
         try
         {

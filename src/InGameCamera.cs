@@ -115,16 +115,16 @@ public class InGameCamera : MonoBehaviour {
 					posChange = hit.point.y;
 				}
 
-				Vector3 temp = currentGizmo.GetComponent<Gizmo>().GetAxis;
+				Vector3 axis = currentGizmo.GetComponent<Gizmo>().GetAxis;
 
 				Vector3 uMask = selection.transform.position;
 
 				//Change selcted's position
-				uMask.x *= (1 - temp.x);
-				uMask.y *= (1 - temp.y);
-				uMask.z *= (1 - temp.z);
+				uMask.x *= (1 - axis.x);
+				uMask.y *= (1 - axis.y);
+				uMask.z *= (1 - axis.z);
 
-				selection.transform.position = uMask + (temp * posChange);
+				selection.transform.position = uMask + (axis * posChange);
 			}
 		}
 	}

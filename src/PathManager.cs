@@ -161,17 +161,17 @@ public class PathManager
     {
         get
         {
-            int ReturnInt = 0;
+            int storyNodeCount = 0;
 
             for(int i = 1; i <= currentLocation; i ++)
             {
                 if(myNodes[i].myType == NodeType.PathStoryQuest || myNodes[i].myType == NodeType.PathFinalQuest)
                 {
-                    ReturnInt++;
+                    storyNodeCount++;
                 }
             }
 
-            return ReturnInt;
+            return storyNodeCount;
         }
     }
 

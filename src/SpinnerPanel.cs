@@ -42,7 +42,7 @@ public class SpinnerPanel : MonoBehaviour
 
         // Filling to 1.0 means party strength equals the difficulty; a difficulty of 0 gives no
         // finite fill.
-        float PartyAndQuest = (manager.getData.getPartyStr / questDifficulty) ;
+        float partyToQuestRatio = (manager.getData.getPartyStr / questDifficulty) ;
 
         // Init the spinner elements
         mySpinner.InitSpinner();
@@ -54,7 +54,7 @@ public class SpinnerPanel : MonoBehaviour
         yield return new WaitForSeconds(.2f);
 
         // Spin fill to where it should be (Power level for us)
-        yield return mySpinner.FillSpinnerMultiple(PartyAndQuest);
+        yield return mySpinner.FillSpinnerMultiple(partyToQuestRatio);
         
         yield return new WaitForSeconds(.5f);
 
@@ -62,7 +62,7 @@ public class SpinnerPanel : MonoBehaviour
 
         // Morale also (when changing this section, adjust speed in SpinnerMulitple function in spinpanel)
         // Modify success chance (with morale) effect both visual arrow for a sec
-        float adjustedSuccessChance = PartyAndQuest * manager.getData.ModifySuccessChance * .01f;
+        float adjustedSuccessChance = partyToQuestRatio * manager.getData.ModifySuccessChance * .01f;
 
         yield return mySpinner.FillSpinnerMultiple(adjustedSuccessChance);
 

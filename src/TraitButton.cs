@@ -11,10 +11,10 @@ public class TraitButton : MonoBehaviour
     [SerializeField]
     private TextMeshProUGUI traitUnlockedProgress;
     #endregion
-    public void Init(TraitData incdata,Bestiary incBestiary,bool lockedState)
+    public void Init(TraitData incdata,Bestiary incBestiary,bool isUnlocked)
     {
-        unlocked = lockedState;
-        if(lockedState)
+        unlocked = isUnlocked;
+        if(isUnlocked)
         {
             myData = incdata;
             myBestiary = incBestiary;

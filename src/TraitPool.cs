@@ -71,16 +71,16 @@ public class TraitPool{
         Dictionary<int, int> lockDictonary = new Dictionary<int, int>();
 
         string[] tempLocks;
-        int tempLockIndex = 0;
-        int tempLockID = 0;
+        int tempTraitID = 0;
+        int tempUnlockLevel = 0;
         for(int i = 0; i < lockData.Length; i++){
             tempLocks = lockData[i].Split('^');
             //Trim and Parse the string Int Data
-            if(int.TryParse(tempLocks[0], out tempLockIndex)){
-                if(tempLocks.Length > 1 && int.TryParse(tempLocks[1], out tempLockID)){
+            if(int.TryParse(tempLocks[0], out tempTraitID)){
+                if(tempLocks.Length > 1 && int.TryParse(tempLocks[1], out tempUnlockLevel)){
                     // Dictionary.Add throws on a duplicate trait ID and aborts the whole parse; a
                     // line without '^' is logged below.
-                    lockDictonary.Add(tempLockIndex, tempLockID);
+                    lockDictonary.Add(tempTraitID, tempUnlockLevel);
                 }else{Debug.LogError("something went wrong while parsing trait bonus data at line of " + lockData[i]);}
             }else{Debug.LogError("something went wrong while parsing trait bonus data at line of " + lockData[i]);}
         }//end for

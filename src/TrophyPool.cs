@@ -13,18 +13,18 @@ public class TrophyPool
     private List<string> randomTrophyList = new List<string>();
 	public TrophyPool (string[] myData)
 	{
-		var gat = from x in Resources.LoadAll ("Trophy/Determined/", typeof(Trophy))
+		var determinedTrophies = from x in Resources.LoadAll ("Trophy/Determined/", typeof(Trophy))
 		          select x as Trophy;
-		var rat = from x in Resources.LoadAll ("Trophy/Random/", typeof(Trophy))
+		var randomTrophies = from x in Resources.LoadAll ("Trophy/Random/", typeof(Trophy))
 		          select x as Trophy;
 		// Dictionary.Add throws on a duplicate key, so two assets with the same id in one folder
 		// stop construction.
-		foreach (Trophy gt in gat) {
+		foreach (Trophy gt in determinedTrophies) {
 		
 			determinedRewardTrophies.Add (gt.getId, gt);
 		}
 
-		foreach (Trophy rt in rat) {
+		foreach (Trophy rt in randomTrophies) {
 			randomRewardTrophes.Add (rt.getId, rt);
             // Ids are also kept in load order so GetRewardTrophy has an ordered list of random
             // trophies to walk.

@@ -87,12 +87,12 @@ public class WorldMap : MonoBehaviour
                 // One save entry per path, in myPaths order, so getMapStarsCompleted can pair them
                 // by index.
                 myPathSaveData.Add(incSave.getDataById(myPaths[i].getPathID));
-                var n = pathStringData[i].Split('^');
-                for (int j = 0; j < n.Length; j++)
+                var pathFields = pathStringData[i].Split('^');
+                for (int j = 0; j < pathFields.Length; j++)
                 {
                     // Parses only when the path's own id appears among that entry's '^'-separated
                     // fields.
-                    if (n[j] == myPaths[i].getPathID)
+                    if (pathFields[j] == myPaths[i].getPathID)
                     {
                         myPaths[i].ParseData(pathStringData[i]);
                     }
@@ -101,12 +101,12 @@ public class WorldMap : MonoBehaviour
         }
         catch
         {
-            string d = string.Empty;
+            string allData = string.Empty;
             for (int i = 0; i < incData.Length; i++)
             {
-                d += incData[i] + " ";
+                allData += incData[i] + " ";
             }
-            Debug.LogError("Error parsing data in world map with data of " + d);
+            Debug.LogError("Error parsing data in world map with data of " + allData);
         }
     }
     //the following is used to see if the map can be unlocked, but it can also be used to see how many stars are inside of the map 

@@ -5,13 +5,13 @@ public class trailerShots : MonoBehaviour {
 	public bool SnapShot;
 	public string imgName;
 
-	string FileName = string.Empty;
+	string folderName = string.Empty;
 
 	void Start () {
 
 		// One folder per session, named by minutes since midnight.
-		FileName = "/" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString();
-		System.IO.Directory.CreateDirectory(Application.persistentDataPath + FileName);
+		folderName = "/" + System.DateTime.Now.TimeOfDay.TotalMinutes.ToString();
+		System.IO.Directory.CreateDirectory(Application.persistentDataPath + folderName);
 	}
 	
 	// Update is called once per frame
@@ -38,7 +38,7 @@ public class trailerShots : MonoBehaviour {
 		byte[] bytes = screenShot.EncodeToPNG();
 		Destroy(screenShot);
 		// Reusing the same imgName overwrites the earlier file in this session's folder.
-		string filename = Application.persistentDataPath + FileName + "/Image " + imgName + ".png";
+		string filename = Application.persistentDataPath + folderName + "/Image " + imgName + ".png";
 
 		System.IO.File.WriteAllBytes(filename, bytes);
 	}
