@@ -393,7 +393,6 @@ public class Adventure {
 
         //get something that tells me where we are on the path
         bool success = _questProcessor.QuestSuccessful();
-        QuestResult finalResult = _questProcessor.GetQuestResult();
         getAdventureData.ResetData();
         uiManager.DeActivatePostAdventurePanel();
         getGameManager.CheckForEvents(success);

@@ -784,7 +784,7 @@ public class AdventurePanel : UIPanel
     void UpdateMorale()
     {
         //get the fill value 0-1
-        float fillAmount = (float)adventureUIManager.GetCurrentMorale() * 0.005f;
+        float fillAmount = adventureUIManager.GetCurrentMorale() * 0.005f;
 
         //check what value contains the 0-1
 

@@ -227,9 +227,8 @@ public class Character {
     /// 30% gives on average about 0.75 lies, and several lies can overwrite the same attribute.
     /// </summary>
     public void RollForLiar(CharacterManager charMan, int chanceOfLiar){//Recursive funciton, takes a percent and rolls that value, success calls recursion again at a 60 percent chance
-        int liarChance = chanceOfLiar;
         float roll = UnityEngine.Random.Range(0, 100);
-        if(roll < liarChance){
+        if(roll < chanceOfLiar){
             isLiar = true;
             roll = UnityEngine.Random.Range(0, 100);
             // 1 / liarAttributesToRoll is float division because the field is a float; with
@@ -254,8 +253,7 @@ public class Character {
                 myLiarImageIndex = GameManager.Instance.getPool.getSelfieID(liarRace.getIdentifier, myGender);
             }else if(roll < 100 * (4 / liarAttributesToRoll)){//Like Building 
                 if(myLikes.Count > 0){
-                    int ranLike = UnityEngine.Random.Range(0, myLikes.Count);//Gets me a randome food from the foods I like
-                    likeToReplace = ranLike;
+                    likeToReplace = UnityEngine.Random.Range(0, myLikes.Count);//Gets me a randome food from the foods I like
                     // Range(1,2) always returns 1, so only the replace-target path below runs.
                     int likeRoll = UnityEngine.Random.Range(1,2);//Decides wether the liar will keep the prefrence but make it the opposite or replace the pref target with another target.
                     if(likeRoll == 0){
@@ -273,8 +271,7 @@ public class Character {
                 }//End Like Building
             }else if(roll < 100 * (5 / liarAttributesToRoll)){//Dislike Building 
                 if(myDislikes.Count > 0){
-                    int ranLike = UnityEngine.Random.Range(0, myDislikes.Count);//Gets me a randome food from the foods I dislike
-                    dislikeToReplace = ranLike;
+                    dislikeToReplace = UnityEngine.Random.Range(0, myDislikes.Count);//Gets me a randome food from the foods I dislike
                     int likeRoll = UnityEngine.Random.Range(1,2);//Decides wether the liar will keep the prefrence but make it the opposite or replace the pref target with another target.
                     if(likeRoll == 0){
                         liarDislike = new Prefrence(myDislikes[dislikeToReplace].getPrefrenceType, myDislikes[dislikeToReplace].getPrefTarget, myDislikes[dislikeToReplace].likeDislikeValue * -1);
@@ -327,8 +324,7 @@ public class Character {
         return myPool.getRandomOccupation;
     }//end assignClass
     CharacterAlignment assignAlignment(AttributePool myPool){
-        CharacterAlignment temp = myPool.getRandomAlignment;
-        return temp;
+        return myPool.getRandomAlignment;
     }//end assignAligmnet
     CharacterRace assignRace(AttributePool myPool){
         return myPool.getRandomRace;
@@ -346,9 +342,7 @@ public class Character {
     }//End AssignCost
 
     Trait assingTrait(TraitPool myPool){
-        Trait myTrait = null;
-        myTrait = myPool.getRandomTrait;
-        return myTrait;
+        return myPool.getRandomTrait;
     }
     #endregion
 

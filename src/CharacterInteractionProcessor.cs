@@ -45,8 +45,7 @@ public class CharacterInteractionProcessor {
             for (int j = i; j < myParty.Count; j++) {
 
                 if (myParty[j] != curCharacter && curCharacter.getTrait.getInteraction(myParty[j].getTrait).getInteractionValue != 0) {
-                    Tweet newTweet = new Tweet(curCharacter.getTrait.getInteraction(myParty[j].getTrait), curCharacter, myParty[j]);
-                    createTweets.Add(newTweet);
+                    createTweets.Add(new Tweet(curCharacter.getTrait.getInteraction(myParty[j].getTrait), curCharacter, myParty[j]));
                 }
             }
 
@@ -55,7 +54,6 @@ public class CharacterInteractionProcessor {
     }
 
     private Tweet LikeDislikeTweet(Character sendingCharacter, Character TargetCharacter, Prefrence myPref) {
-        Tweet createTweet = new Tweet(string.Empty, sendingCharacter, myPref, TargetCharacter);
-        return createTweet;
+        return new Tweet(string.Empty, sendingCharacter, myPref, TargetCharacter);
     }
 }

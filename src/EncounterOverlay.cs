@@ -203,8 +203,8 @@ public class EncounterOverlay : MonoBehaviour
     {
         // Scale z stays 1 while x and y are zero, matching the chat box animation which grows only
         // x and y.
-        closeEncounterPanelButton.GetComponent<Button>().transform.localScale = new Vector3(0, 0, 1);
-        closeEncounterPanelButton.GetComponent<Button>().gameObject.SetActive(true);
+        closeEncounterPanelButton.transform.localScale = new Vector3(0, 0, 1);
+        closeEncounterPanelButton.gameObject.SetActive(true);
         IEnumerator disCloseButton = displayChatBox(closeEncounterPanelButton.image, null, null, null, null, delayBeforeLeavePanel);
         StartCoroutine(disCloseButton);
     }

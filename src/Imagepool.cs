@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DragonTavern.SaveData;
-using System.Linq;
 
 /// <summary>
 /// Holds every sprite from one Resources folder, found by joining the subdirectory and the
@@ -22,7 +21,7 @@ public class ImagePool
         try
         {
             // With an empty identifier the subdirectory alone names the folder.
-            IEnumerable<Sprite> incMyImages = Resources.LoadAll<Sprite>(SubDirectory + myIdentifier + "/").Cast<Sprite>();
+            IEnumerable<Sprite> incMyImages = Resources.LoadAll<Sprite>(SubDirectory + myIdentifier + "/");
             foreach (Sprite item in incMyImages)
             {
                 myImages.Add(item);

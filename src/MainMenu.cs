@@ -36,8 +36,7 @@ public class MainMenu : MonoBehaviour
         AudioManager.Instance.BasicClick();
         // The int comes from a UI event and is cast straight to the enum; values outside it are
         // not checked.
-        GameDifficulty difficultyLevel = (GameDifficulty)difficulty;
-        chosenDiff = difficultyLevel;
+        chosenDiff = (GameDifficulty)difficulty;
         loadingScreen.gameObject.SetActive(true);
         SettingsWindow.Instance.OpenLoadingScreen();
         StartCoroutine("NewGame");

@@ -140,7 +140,7 @@ public class PartyBuildingPanel : UIPanel
         float curDif = adventureUIManager.getData.curQuest.difficulty;
         // Slider position is power over difficulty. Example: power 30 at difficulty 40 gives 0.75.
         // Difficulty zero gives infinity or NaN.
-        mySlider.SetTargetPosition((float)partyPowerLevel / curDif);
+        mySlider.SetTargetPosition(partyPowerLevel / curDif);
     }
 
     /// <summary>

@@ -75,9 +75,8 @@ public class PathDisplay : MonoBehaviour, IPointerEnterHandler, IPointerExitHand
             campTier.text = progressData.getCurrentTavernLevel.ToString();
             questTier.text = progressData.getCurrentTier.ToString();
             curGold.text = progressData.getCurrentGold.ToString();
-            int num = progressData.getPathProgress;
             // Shown one-based against field 3, so progress 2 with field 3 at "5" displays "3 / 5".
-            curProgress.text = (num + 1).ToString() + " / " + pathStats[3];
+            curProgress.text = (progressData.getPathProgress + 1).ToString() + " / " + pathStats[3];
 
         }
         else

@@ -303,8 +303,6 @@ public class PathManager
     /// </summary>
     private float getDistanceIntoPath(int curNode)
     {
-        float progressIntoArea = 0;
-
         int lastStoryQuestNode = 0;
         int nextStoryQuestNode = 0;
 
@@ -340,9 +338,7 @@ public class PathManager
         // Floats are used so the division below gives a fraction rather than truncating to 0.
         float distInBetweenPathStory = nextStoryQuestNode - lastStoryQuestNode;
         float distTillPath = curNode - lastStoryQuestNode;
-        progressIntoArea = distTillPath / distInBetweenPathStory;
-
-        return progressIntoArea;
+        return distTillPath / distInBetweenPathStory;
     }
 
     public void UpdateMerchantChance(bool gotMerchant)

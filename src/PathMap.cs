@@ -174,9 +174,7 @@ public class PathMap : MonoBehaviour
         float dif = nextIndex - previousIndex;
         float realDif = curIndex - previousIndex;
 
-        float tValue = realDif / dif;
-
-        return tValue;
+        return realDif / dif;
     }
 
     public PathNode GetNextPathNode(List<PathNode> myNodes, int curIndex)

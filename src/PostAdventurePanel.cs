@@ -447,9 +447,7 @@ public class PostAdventurePanel : UIPanel
 
         if (selectedCharacter != null)
         {
-            bool tempResult = adventureUIManager.TryToAddFriendResults(attemptedNewFriend);
-
-            if (tempResult)
+            if (adventureUIManager.TryToAddFriendResults(attemptedNewFriend))
             {
                 SuccessfullyAddedFriend();
             }

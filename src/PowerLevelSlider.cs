@@ -92,7 +92,6 @@ public class PowerLevelSlider : MonoBehaviour
         float width = myBar.rect.width;
         float position = myTransform.anchoredPosition.x;
 
-        float p = (position + width * 0.5f) / (width);
-        return p;
+        return (position + width * 0.5f) / (width);
     }
 }

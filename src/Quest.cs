@@ -169,18 +169,14 @@ public class Quest
     /// </summary>
     private int setQuestPowerLevel(int curTier)
     {
-        int _CalculatedPower = 0;
         difficultyPercentile = Random.Range(.9f, 1.1f);
-        _CalculatedPower = Mathf.FloorToInt(curTier * 30 * difficultyPercentile);
-        return _CalculatedPower;
+        return Mathf.FloorToInt(curTier * 30 * difficultyPercentile);
     }
     private int setQuestReward(int curDifficulty)
     {
-        int _calculatedReward = 0;
         // Reward is ten times difficulty plus or minus up to twice it; e.g. difficulty 63 gives
         // 630 plus a value in [-126, 126).
-        _calculatedReward = curDifficulty * 10 + UnityEngine.Random.Range(-curDifficulty * 2, curDifficulty * 2);
-        return _calculatedReward;
+        return curDifficulty * 10 + UnityEngine.Random.Range(-curDifficulty * 2, curDifficulty * 2);
     }
 	#endregion
     

@@ -125,18 +125,15 @@ public class TweetGenerator  {
     {
         if (myInteraction.getInteractionValue > 0)
         {
-            Tweet myTweet = new Tweet(myInteraction.getResponseDesc, myInteraction);//here i was using a stringAsResponse -> added extra descriptions to the interactions however there may be times when we want the interaction to have a specific response in there ithink
-            return myTweet;
+            return new Tweet(myInteraction.getResponseDesc, myInteraction);//here i was using a stringAsResponse -> added extra descriptions to the interactions however there may be times when we want the interaction to have a specific response in there ithink
         }
         else if (myInteraction.getInteractionValue == 0)
         {
-            Tweet myTweet = new Tweet(myInteraction.getResponseDesc, myInteraction);
-            return myTweet;
+            return new Tweet(myInteraction.getResponseDesc, myInteraction);
         }
         else
         {
-            Tweet myTweet = new Tweet(myInteraction.getResponseDesc, myInteraction);
-            return myTweet;
+            return new Tweet(myInteraction.getResponseDesc, myInteraction);
         }
     }
 

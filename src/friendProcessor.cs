@@ -39,7 +39,6 @@ public class FriendProcessor {
         return false;
     }
     public int characterRollChance(Character rollingChar) {
-        int results = 0;
         float goldPower = 0f;
         // The current friend is measured at the tier they were kept at, and any other character at
         // this adventure's tier.
@@ -52,8 +51,7 @@ public class FriendProcessor {
         goldPower = Mathf.FloorToInt(goldPower * 1.2f);
         // The chance is the camp level over the padded power, as a percentage. A level of 30
         // against 60 gives 50. A padded power of 0 gives a float infinity before the floor.
-        results = Mathf.FloorToInt(myAdventure.getGameManager.getTavern.tavernLevel / goldPower * 100);
-        return results;
+        return Mathf.FloorToInt(myAdventure.getGameManager.getTavern.tavernLevel / goldPower * 100);
     }
     public FriendPanelStage PostCurrentFriendState() {
         return myAdventure.getAdventureData.getFriendStage;
