@@ -247,7 +247,7 @@ public class Adventure {
     }
 
     public virtual int GetRollToBeat() {
-        return getAdventureData.getSuccessChance; ;
+        return getAdventureData.getSuccessChance;
     }
     //returns the party str of the current adventure
     public virtual int GetPartyStr() {

@@ -824,7 +824,7 @@ public class AdventurePanel : UIPanel
 
 
         //update the number displayed
-        moraleText.text = moralePreText + Mathf.FloorToInt((adventureUIManager.GetCurrentMorale())).ToString();
+        moraleText.text = moralePreText + Mathf.FloorToInt(adventureUIManager.GetCurrentMorale()).ToString();
 
     }
     #endregion

@@ -95,8 +95,7 @@ public class AttributePool
     {
         get
         {
-            CharacterRace myRace = null;
-            myRace = _racePool[UnityEngine.Random.Range(0, _racePool.Count)];
+            CharacterRace myRace = _racePool[UnityEngine.Random.Range(0, _racePool.Count)];
             _racePool.Remove(myRace);
             // When the pool refills, the item just drawn is left out so it is not picked twice in
             // a row, unless it is the only one.
@@ -124,8 +123,7 @@ public class AttributePool
     {
         get
         {
-            CharacterOccupation myOccupation = null;
-            myOccupation = _occupationPool[UnityEngine.Random.Range(0, _occupationPool.Count)];
+            CharacterOccupation myOccupation = _occupationPool[UnityEngine.Random.Range(0, _occupationPool.Count)];
             _occupationPool.Remove(myOccupation);
             if (_occupationPool.Count == 0)
             {
@@ -143,8 +141,7 @@ public class AttributePool
     {
         get
         {
-            CharacterAlignment myAlignment = null;
-            myAlignment = _alignmentPool[UnityEngine.Random.Range(0, _alignmentPool.Count)];
+            CharacterAlignment myAlignment = _alignmentPool[UnityEngine.Random.Range(0, _alignmentPool.Count)];
             _alignmentPool.Remove(myAlignment);
             if (_alignmentPool.Count == 0)
             {

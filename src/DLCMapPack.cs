@@ -9,7 +9,6 @@ public class DLCMapPack
         myBundle = incBundle;
         myData = incData;
         myIdentifier = myBundle.name;
-        myBundle = incBundle;
         string[] tempNames = myBundle.GetAllScenePaths();
         for (int i = 0; i < tempNames.Length; i++)
         {

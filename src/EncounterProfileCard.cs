@@ -36,7 +36,7 @@ public class EncounterProfileCard : MonoBehaviour
             Quest quest = GameManager.Instance.getAdventure.getAdventureData.curQuest;
             // Quest type 0 uses the location's quest image; any other type uses the image for the
             // current story node.
-            if (quest.getQuestType == 0)
+            if (quest.getQuestType == NodeType.PathFillerQuest)
             {
                myImage.sprite = GameManager.Instance.getPool.getQuestImageById(quest.getLocationObj, quest.getImageID);
             }

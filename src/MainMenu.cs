@@ -70,8 +70,7 @@ public class MainMenu : MonoBehaviour
         // systems do not run at once.
         Destroy(eventSystem);
 
-        AsyncOperation loadGame = new AsyncOperation();
-        loadGame = SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
+        AsyncOperation loadGame = SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
 
         while (!loadGame.isDone)
         {

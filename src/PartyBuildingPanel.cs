@@ -368,7 +368,6 @@ public class PartyBuildingPanel : UIPanel
                 partyPowerLevel += Mathf.FloorToInt(potentialParty[myindex].getCharacterPower(adventureUIManager.getTier));
                 UpdatePartyTotalsDisplay();
             }
-            else {}
         }
     }
 

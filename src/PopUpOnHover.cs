@@ -39,7 +39,7 @@ public class PopUpOnHover : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
         // A selected swipe card keeps its enlarged scale after the pointer leaves.
         if (gameObject.GetComponent<SwipeCard>() != null)
         {
-            if (gameObject.GetComponent<SwipeCard>().cardSelected == false)
+            if (!gameObject.GetComponent<SwipeCard>().cardSelected)
             {
                 transform.localScale = Vector3.one;
             }

@@ -199,7 +199,7 @@ public class SwipingPanel : UIPanel
         base.ActivatePanel();
         // This runs after the base activation, so any activate-panel callback fires while the
         // object may still be inactive.
-        base.gameObject.SetActive(true);
+        this.gameObject.SetActive(true);
 
         // Get Character Deck
         this.myCharacterDeck = this.adventureUIManager.getCharacterDeck();
@@ -268,7 +268,7 @@ public class SwipingPanel : UIPanel
         }
 
         // got out of bonus swipes
-        if (this.outOfBonusSwipeCard.gameObject.activeInHierarchy == true)
+        if (this.outOfBonusSwipeCard.gameObject.activeInHierarchy)
         {
             this.LeavePanel();
             return;
@@ -335,7 +335,7 @@ public class SwipingPanel : UIPanel
         }
 
         // got out of bonus swipes
-        if (this.outOfBonusSwipeCard.gameObject.activeInHierarchy == true)
+        if (this.outOfBonusSwipeCard.gameObject.activeInHierarchy)
         {
             this.LeavePanel();
             return;
@@ -506,7 +506,7 @@ public class SwipingPanel : UIPanel
         {
             // The first card not yet showing info is used, so cards fill in list order; ResetData
             // in ActivatePanel frees them all.
-            if (this.InvitedCharacters[i].isDisplayingInfo == false)
+            if (!this.InvitedCharacters[i].isDisplayingInfo)
             {
                 charCardRef = this.InvitedCharacters[i];
                 break;

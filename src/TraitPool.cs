@@ -76,8 +76,8 @@ public class TraitPool{
         for(int i = 0; i < lockData.Length; i++){
             tempLocks = lockData[i].Split('^');
             //Trim and Parse the string Int Data
-            if(int.TryParse(tempLocks[0], out tempTraitID)){
-                if(tempLocks.Length > 1 && int.TryParse(tempLocks[1], out tempUnlockLevel)){
+            if(int.TryParse(tempLocks[(int)TraitBonusParams.Id], out tempTraitID)){
+                if(tempLocks.Length > 1 && int.TryParse(tempLocks[(int)TraitBonusParams.Level], out tempUnlockLevel)){
                     // Dictionary.Add throws on a duplicate trait ID and aborts the whole parse; a
                     // line without '^' is logged below.
                     lockDictonary.Add(tempTraitID, tempUnlockLevel);

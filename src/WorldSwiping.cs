@@ -45,8 +45,7 @@ public class WorldSwiping : MonoBehaviour {
     public void SpawnMaps(string[] mapData) {
         ParseMapFile(mapData);
         //find all loaded DLCMapPacks
-        List< DLCMapPack > packs = new List<DLCMapPack>();
-        packs = DLCManager.Instance.getMapPacks;
+        List< DLCMapPack > packs = DLCManager.Instance.getMapPacks;
         
         //Load a world of maps from this pack
         for (int i = 0; i < packs.Count; i++) {

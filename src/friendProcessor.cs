@@ -63,10 +63,9 @@ public class FriendProcessor {
         // The currently quoted cost is charged first, and only then is a new quote rolled, so each
         // retry pays the previous price.
         GameManager.Instance.getPlayer.getSetGold -= GetFriendBribeCost();
-        int cost = 0;
         // The new quote is drawn from 35% to 135% of tier × 100; tier 2 gives a range of 70–270.
         float maxPossibleCost = myAdventure.getAdventureData.getTier * 10 * 10;
-        cost = Mathf.FloorToInt(UnityEngine.Random.Range(0.35f * maxPossibleCost, 1.35f * maxPossibleCost));
+        int cost = Mathf.FloorToInt(UnityEngine.Random.Range(0.35f * maxPossibleCost, 1.35f * maxPossibleCost));
         myAdventure.getAdventureData.getFriendBribeCost = cost;
 
         bool result = RollToKeepFriend(bribingCharacter);

@@ -22,9 +22,7 @@ public class PartyProcessor {
     /// summary.
     /// </summary>
     public void PayForParty() {
-        int cost = 0;
-
-        cost = myAdventure.getAdventureData.getPartyCost;
+        int cost = myAdventure.getAdventureData.getPartyCost;
         myAdventure.getAdventureData.getGoldDelta += -cost;
         myAdventure.getGameManager.getPlayer.getSetGold -= cost;
     }
